@@ -80,7 +80,7 @@ namespace BraneVia
         public Mat getSharpImage(Mat src)
         {
             float scale = 0.3f;
-            return src + (src - 128) * scale;
+            return src + (src - (Scalar)128) * scale;
         }  
     }
 }

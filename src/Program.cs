@@ -183,7 +183,7 @@ namespace BraneVia
         public static void WriteLog(string message, [CallerFilePath] string fileName = "", [CallerLineNumber] int lineNumber = 0)
         {
             DateTime now = DateTime.Now;
-            string path = string.Format(".\\Log\\{0}.log", now.ToString("yyyyMMdd"));
+            string path = string.Format("./Log/{0}.log", now.ToString("yyyyMMdd"));
             try
             {
                 StreamWriter sw = new StreamWriter(path, true);

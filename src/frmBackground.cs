@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using BraneVia.Properties;
 using System.IO;
 using OpenCvSharp;
+using Size = System.Drawing.Size;
+using Point = System.Drawing.Point;
 
 namespace BraneVia
 {
@@ -92,7 +94,7 @@ namespace BraneVia
 
         private int createCharacterFileList(char direction)
         {
-            string[] dir = Directory.GetDirectories(@".\backgrounds\Character");
+            string[] dir = Directory.GetDirectories(@"./backgrounds/Character");
             int nCount = dir.Length;
 
             // With no character subfolders this returns 0, and createBackgroundControls then
@@ -117,8 +119,8 @@ namespace BraneVia
 
                 for (int i = 0; i < nCount; i++)
                 {
-                    string strDirPath = string.Format(@"{0}\{1}\{2}", dir[i], framePath[nFrameType], ((parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V') ? "Vertical" : "Horizontal"));
-                    string strDirPath2Inch = string.Format(@"{0}\cutImage\{1}\{2}", dir[i], framePath[nFrameType], ((parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V') ? "Vertical" : "Horizontal"));
+                    string strDirPath = string.Format(@"{0}/{1}/{2}", dir[i], framePath[nFrameType], ((parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V') ? "Vertical" : "Horizontal"));
+                    string strDirPath2Inch = string.Format(@"{0}/cutImage/{1}/{2}", dir[i], framePath[nFrameType], ((parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V') ? "Vertical" : "Horizontal"));
 
                     var arrayFileList = System.IO.Directory.GetFiles(strDirPath);
                     // Each character subfolder's files are appended in the order GetDirectories
@@ -155,8 +157,8 @@ namespace BraneVia
         {
             int nFrameType = parent.nSelectedFrame > 3 ? parent.nSelectedFrame - 3 - 1 : parent.nSelectedFrame;
 
-            string strDirPath = string.Format(@".\backgrounds\{0}\{1}\{2}", BACK_DIR[(ushort)type], framePath[nFrameType], ((parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V') ? "Vertical" : "Horizontal"));
-            string strDirPath2Inch = string.Format(@".\backgrounds\{0}\cutImage\{1}\{2}", BACK_DIR[(ushort)type], framePath[nFrameType], ((parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V') ? "Vertical" : "Horizontal"));
+            string strDirPath = string.Format(@"./backgrounds/{0}/{1}/{2}", BACK_DIR[(ushort)type], framePath[nFrameType], ((parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V') ? "Vertical" : "Horizontal"));
+            string strDirPath2Inch = string.Format(@"./backgrounds/{0}/cutImage/{1}/{2}", BACK_DIR[(ushort)type], framePath[nFrameType], ((parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V') ? "Vertical" : "Horizontal"));
             nSelectedBackground = 0;
 
             parent.strBackgroundImgFile = "";

@@ -303,6 +303,7 @@ namespace BraneVia
             this.InitializeComponent();
 
             this.strBrandCode = "001"; // With the country code
+            this.strEquipmentID = ConfigurationManager.AppSettings["EQUIPMENT_ID"];
             this._controller = controller;
 
             // Listeners to Controller
@@ -889,7 +890,7 @@ namespace BraneVia
         {
             try
             {
-                String strPlayFile = ".\\sound\\1_Liquid Water Drop 05.wav";
+                String strPlayFile = "./sound/1_Liquid Water Drop 05.wav";
                 System.Media.SoundPlayer simpleSound = new System.Media.SoundPlayer(strPlayFile);
                 // SoundPlayer.Play already returns immediately and plays on its own. Task.Run only
                 // keeps the load of the file off the calling thread.

@@ -143,7 +143,7 @@ namespace BraneVia
             string strYMDFolder = DateTime.Now.ToString("yyyyMMdd");
             // Files go to .\results\yyyyMMdd\HHmmss.jpg relative to the working directory; two
             // shots within the same second overwrite each other.
-            string strYMDPath = Path.Combine(".\\results\\" + strYMDFolder);
+            string strYMDPath = Path.Combine("./results/" + strYMDFolder);
             string strImgFileName = DateTime.Now.ToString("HHmmss") + ".jpg";
             string strSavedImgPath = Path.Combine(strYMDPath, strImgFileName);
 

@@ -9,6 +9,8 @@ using Newtonsoft.Json;
 using System.IO;
 using System.Threading.Tasks;
 using System.Management;
+using Size = System.Drawing.Size;
+using Point = System.Drawing.Point;
 
 namespace BraneVia
 {
@@ -134,7 +136,7 @@ namespace BraneVia
             // Files go under results\yyyyMMdd\HHmmss.jpg, so two saves within the same second use
             // the same name.
             string strToday = DateTime.Now.ToString("yyyyMMdd");
-            string strDirectory = Path.Combine(".\\results\\" + strToday);
+            string strDirectory = Path.Combine("./results/" + strToday);
             string fileName = DateTime.Now.ToString("HHmmss") + ".jpg";
             string strFilePath = Path.Combine(strDirectory, fileName);
 

@@ -12,6 +12,8 @@ using OpenCvSharp.Extensions;
 using System.Management;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Size = System.Drawing.Size;
+using Point = System.Drawing.Point;
 
 namespace BraneVia
 {
@@ -132,7 +134,7 @@ namespace BraneVia
             {
                 // Model files are taken in the order Directory.GetFiles returns them, and
                 // getSelectedModel picks by index, so at least three files are needed.
-                modelList = Directory.GetFiles(@".\Models");
+                modelList = Directory.GetFiles(@"./Models");
                 if (modelList.Length < 1)
                 {
                     picModel.Visible = false;
@@ -462,7 +464,7 @@ namespace BraneVia
             // The newest camera download is taken to be the last name in the listing of .JPG files
             // in the working directory. This relies on the listing order and on no other JPG files
             // being left there.
-            string[] strFiles = Directory.GetFiles(@".\", "*.JPG", SearchOption.TopDirectoryOnly);
+            string[] strFiles = Directory.GetFiles(@"./", "*.JPG", SearchOption.TopDirectoryOnly);
             if (strFiles.Length > 0)
             {
                 strFilePath = strFiles[strFiles.Length - 1];
@@ -579,7 +581,7 @@ namespace BraneVia
             {
                 string childDir = "";
 
-                string strTargetDir = Path.Combine(@".\pictures\" + childDir);
+                string strTargetDir = Path.Combine(@"./pictures/" + childDir);
                 // File names have one-second resolution. Two pictures saved within the same second
                 // get the same target path, and the later one overwrites the earlier.
                 string strFile = DateTime.Now.ToString("HHmmss") + ".jpg";

@@ -1,0 +1,7 @@
+namespace BraneVia
+{
+    public abstract class ActionListener
+    {
+        public abstract void ActionPerformed(ActionEvent e);
+    }
+}

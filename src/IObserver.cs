@@ -1,0 +1,7 @@
+namespace BraneVia
+{
+    public interface IObserver
+    {
+        void Update(Observable from, CameraEvent e);
+    }
+}

@@ -1,0 +1,12 @@
+namespace BraneVia
+{
+    class ImageQualityComboBox : PropertyComboBox
+    {
+        private ActionSource _actionSource;
+
+        public void SetActionSource(ref ActionSource actionSource)
+        {
+            this._actionSource = actionSource;
+        }
+    }
+}
