@@ -43,7 +43,7 @@ namespace BraneVia
             this.lblNeedMoney.Location = new System.Drawing.Point(1113, 539);
             this.lblNeedMoney.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.lblNeedMoney.Name = "lblNeedMoney";
-            this.lblNeedMoney.Size = new System.Drawing.Size(282, 72);
+            this.lblNeedMoney.Size = new System.Drawing.Size(282, 124);
             this.lblNeedMoney.TabIndex = 14;
             this.lblNeedMoney.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 

@@ -44,7 +44,7 @@ namespace BraneVia
             this.lblNeedMoney.Location = new System.Drawing.Point(1113, 439);
             this.lblNeedMoney.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.lblNeedMoney.Name = "lblNeedMoney";
-            this.lblNeedMoney.Size = new System.Drawing.Size(282, 72);
+            this.lblNeedMoney.Size = new System.Drawing.Size(282, 124);
             this.lblNeedMoney.TabIndex = 14;
             this.lblNeedMoney.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
@@ -55,7 +55,7 @@ namespace BraneVia
             this.lblInputMoney.Location = new System.Drawing.Point(1113, 589);
             this.lblInputMoney.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.lblInputMoney.Name = "lblInputMoney";
-            this.lblInputMoney.Size = new System.Drawing.Size(282, 72);
+            this.lblInputMoney.Size = new System.Drawing.Size(282, 124);
             this.lblInputMoney.TabIndex = 15;
             this.lblInputMoney.Text = "0";
             this.lblInputMoney.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;

@@ -76,7 +76,7 @@ namespace BraneVia
             this.lblTotalPrice.ForeColor = System.Drawing.Color.Black;
             this.lblTotalPrice.Location = new System.Drawing.Point(760, 720);
             this.lblTotalPrice.Name = "lblTotalPrice";
-            this.lblTotalPrice.Size = new System.Drawing.Size(400, 72);
+            this.lblTotalPrice.Size = new System.Drawing.Size(400, 124);
             this.lblTotalPrice.TabIndex = 15;
             this.lblTotalPrice.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
