@@ -321,6 +321,8 @@ namespace BraneVia
 
         private void frmMain_Load(object sender, EventArgs e)
         {
+            NativeLibraries.LoadOpenCv();
+
             // There is one slot per shot, so six in all. PropertyInit later clears exactly these
             // six slots.
             SubMat = new Mat[ShootingCount];  /* capture file offset */
@@ -329,6 +331,9 @@ namespace BraneVia
             ArrSelectedIndex = new int[4] { -1, -1, -1, -1 } ; /* selected image index : 0~3 */
 
             ShowChildForm(PhoteState);
+
+            monitorThread = new Thread(ThreadProc) { IsBackground = true };
+            monitorThread.Start();
         }
 
         /// <summary>

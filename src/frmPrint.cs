@@ -361,6 +361,9 @@ namespace BraneVia
             int h = e.PageBounds.Height - int.Parse(ConfigurationManager.AppSettings["PAGE_HEIGHT"]);
 
             Image im2 = im.ToBitmap();
+            // Under Mono the page is a PostScript recording drawn out when the page ends; the field
+            // keeps the image from being finalized before that.
+            pageImage = im2;
 
             if(parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V')
             {
@@ -537,6 +540,7 @@ namespace BraneVia
 
         private Mat image;
         private string strSavedFileName;
+        private Image pageImage;
 
         private void btnPrint_Click(object sender, EventArgs e)
         {

@@ -72,19 +72,11 @@ namespace BraneVia.Tests
 
         public void Ui(Action action)
         {
-            if (!Main.IsHandleCreated)
-            {
-                throw new InvalidOperationException("main window gone; open: " + string.Join(",", OpenForms().Select(f => f.GetType().Name + ":" + f.Text)) + " disposed=" + Main.IsDisposed);
-            }
             Main.Invoke(action);
         }
 
         public T Ui<T>(Func<T> func)
         {
-            if (!Main.IsHandleCreated)
-            {
-                throw new InvalidOperationException("main window gone; open: " + string.Join(",", OpenForms().Select(f => f.GetType().Name + ":" + f.Text)) + " disposed=" + Main.IsDisposed);
-            }
             return (T)Main.Invoke(func);
         }
 
@@ -165,6 +157,9 @@ namespace BraneVia.Tests
                 }
             }
             Assert.True(thread.Join(20000), "Main did not return after the window closed");
+            // The program's process ends here and takes its connection check with it; the test
+            // process goes on, so the check of this kiosk is stopped by hand.
+            Field<Thread>(Main, "monitorThread").Abort();
         }
     }
 }

@@ -140,6 +140,20 @@ namespace BraneVia.Tests
             }
         }
 
+        [Fact]
+        public void AnUnattendedStepFallsBackToWelcome()
+        {
+            using (Kiosk kiosk = Kiosk.Start())
+            {
+                kiosk.Ui(() => kiosk.Main.ShowChildForm(frmMain.PHOTO_STATE.STATE_FRAME_XY));
+                frmFrameXY orientation = kiosk.Screen<frmFrameXY>();
+                Assert.Equal("02:00", kiosk.Ui(() => Kiosk.Field<Label>(orientation, "lblLeaveTimer").Text));
+                kiosk.Ui(() => typeof(frmFrameXY).GetField("leaveSeconds", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(orientation, (ushort)2));
+                Kiosk.WaitFor(() => kiosk.Ui(() => Kiosk.Field<Label>(orientation, "lblLeaveTimer").Text) == "00:01" ? "" : null, "the countdown", 5);
+                kiosk.Screen<frmWelcome>(5);
+            }
+        }
+
         private static void DeliverBill(OnePlus oneplus, double bill)
         {
             EventHandler handler = Kiosk.Field<EventHandler>(oneplus, "OnePlusEvent");
