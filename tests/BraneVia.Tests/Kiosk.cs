@@ -18,6 +18,7 @@ namespace BraneVia.Tests
     {
         private readonly Thread thread;
         public readonly frmMain Main;
+        private readonly int busyWorkersAtStart = BusyWorkers();
 
         private Kiosk()
         {
@@ -160,6 +161,16 @@ namespace BraneVia.Tests
             // The program's process ends here and takes its connection check with it; the test
             // process goes on, so the check of this kiosk is stopped by hand.
             Field<Thread>(Main, "monitorThread").Abort();
+            // What the kiosk left on the thread pool (a print being spooled, a sale being posted)
+            // would reach the next test's printer queue and server.
+            WaitFor(() => BusyWorkers() <= busyWorkersAtStart ? "" : null, "the kiosk's background work to end", 60);
+        }
+
+        private static int BusyWorkers()
+        {
+            ThreadPool.GetMaxThreads(out int max, out int ports);
+            ThreadPool.GetAvailableThreads(out int available, out ports);
+            return max - available;
         }
     }
 }

@@ -209,7 +209,8 @@ namespace BraneVia.Tests
         private static int[] PdfPagesSince(string saved)
         {
             string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-            return Directory.GetFiles(pdfs, "*.pdf").Where(f => File.GetLastWriteTime(f) >= File.GetLastWriteTime(saved))
+            // cups-pdf makes the folder with its first page.
+            return (Directory.Exists(pdfs) ? Directory.GetFiles(pdfs, "*.pdf") : new string[0]).Where(f => File.GetLastWriteTime(f) >= File.GetLastWriteTime(saved))
                 .Select(f => Regex.Matches(File.ReadAllText(f, Encoding.GetEncoding(28591)), @"/Type\s*/Page\b").Count).ToArray();
         }
 
