@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using OpenCvSharp;
@@ -130,7 +129,7 @@ namespace BraneVia.Tests
                 frmBackground backgrounds = kiosk.Screen<frmBackground>();
                 Thumbnails(kiosk, backgrounds).First(thumbnail =>
                 {
-                    kiosk.Ui(() => Click(thumbnail));
+                    kiosk.Ui(() => Kiosk.Invoke(thumbnail, "OnClick", EventArgs.Empty));
                     return Path.GetFileName(kiosk.Main.strBackgroundImgFile).StartsWith("TD");
                 });
                 string background = kiosk.Main.strBackgroundImgFile;
@@ -540,7 +539,7 @@ namespace BraneVia.Tests
             List<string> chosen = new List<string>();
             foreach (PictureBox thumbnail in thumbnails)
             {
-                kiosk.Ui(() => Click(thumbnail));
+                kiosk.Ui(() => Kiosk.Invoke(thumbnail, "OnClick", EventArgs.Empty));
                 string file = kiosk.Main.strBackgroundImgFile;
                 chosen.Add(Normal(file));
                 Assert.Same(thumbnail.Image, kiosk.Ui(() => Kiosk.Field<PictureBox>(screen, "picSelectedBackground").Image));
@@ -600,12 +599,6 @@ namespace BraneVia.Tests
             Assert.Equal("배경을 선택하세요", kiosk.AnswerMessage());
             Assert.Equal(frmMain.PHOTO_STATE.STATE_BACKGROUND, kiosk.Main.PhoteState);
             Assert.Same(screen, kiosk.Screen<frmBackground>());
-        }
-
-        /// <summary>A tap on a thumbnail the screen made itself.</summary>
-        private static void Click(Control control)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
     }
 }

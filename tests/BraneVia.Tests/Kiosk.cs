@@ -121,7 +121,7 @@ namespace BraneVia.Tests
             });
         }
 
-        private static void Invoke(Control c, string method, EventArgs args)
+        public static void Invoke(Control c, string method, EventArgs args)
         {
             typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { args });
         }
