@@ -163,7 +163,16 @@ namespace BraneVia
             int cnt = 0;
             foreach (Process tempProcess in aryProceses)
             {
-                if (tempProcess.ProcessName == processName)
+                string tempName;
+                try
+                {
+                    tempName = tempProcess.ProcessName;
+                }
+                catch (InvalidOperationException)
+                {
+                    continue;// ended while the list was read: not this program
+                }
+                if (tempName == processName)
                 {
                     cnt++;
                     if (cnt > 1)
