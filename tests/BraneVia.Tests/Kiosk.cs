@@ -138,6 +138,9 @@ namespace BraneVia.Tests
                 Invoke(ok, "OnMouseDown", args);
                 Invoke(ok, "OnMouseUp", args);
             }));
+            // Until ShowDialog returns, the kiosk's thread runs the message's own loop; closing the
+            // main window inside it would leave Application.Run waiting forever.
+            WaitFor(() => box.Modal ? null : box, "the message to close");
             return text;
         }
 
