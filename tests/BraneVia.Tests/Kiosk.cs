@@ -131,13 +131,7 @@ namespace BraneVia.Tests
         {
             frmMessageBox box = WaitFor(() => OpenForms().OfType<frmMessageBox>().FirstOrDefault(f => f.Visible), "a message");
             string text = (string)box.Invoke(new Func<string>(() => Field<Label>(box, "lblMessage").Text));
-            box.Invoke(new Action(() =>
-            {
-                MouseEventArgs args = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
-                Control ok = Field<Control>(box, "picOk");
-                Invoke(ok, "OnMouseDown", args);
-                Invoke(ok, "OnMouseUp", args);
-            }));
+            Tap(box, "picOk");
             // Until ShowDialog returns, the kiosk's thread runs the message's own loop; closing the
             // main window inside it would leave Application.Run waiting forever.
             WaitFor(() => box.Modal ? null : box, "the message to close");
