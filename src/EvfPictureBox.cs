@@ -131,7 +131,7 @@ namespace BraneVia
 
             try
             {
-                Bitmap bit = new Bitmap(img);
+                using Bitmap bit = new Bitmap(img);
                 this.Size = frmShooting.getEvfPictureSize();
 
                 int width;
@@ -181,9 +181,17 @@ namespace BraneVia
 
             // The Mat keeps the full, unmirrored frame; only the shown image is cropped and
             // flipped.
+            frmShooting.imgFrame?.Dispose();
             frmShooting.imgFrame = Mat.FromImageData(buff, ImreadModes.Color);
 
-            img = ResizeImage(img);
+            Image resized = ResizeImage(img);
+            img.Dispose();
+            // A frame that cannot be cropped is not shown; Update still asks for the next one.
+            if (resized == null)
+            {
+                return;
+            }
+            img = resized;
             // The horizontal flip makes the mirrored view.
             img.RotateFlip(RotateFlipType.RotateNoneFlipX);
 
@@ -199,8 +207,11 @@ namespace BraneVia
                 OnDrawFocusRect(ref g, ref evfDataSet, ref iWidth, ref iHeight);
             }
             g.Dispose();
+            img.Dispose();
 
-            // The frame is still decoded while EVF is disabled, but the box is cleared.
+            // The frame is still decoded while EVF is disabled, but the box is cleared. The frame
+            // shown before is let go.
+            Image shown = Image;
             if (_model.isEvfEnable)
             {
                 Image = posterMaaker;
@@ -208,7 +219,9 @@ namespace BraneVia
             else
             {
                 Image = null;
+                posterMaaker.Dispose();
             }
+            shown?.Dispose();
 
         }
 

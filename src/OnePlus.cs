@@ -147,9 +147,8 @@ namespace BraneVia
         // 입력금지 설정
         public bool ForbidInputAvailable()
         {
-            // Result_OK is not cleared here, so an earlier successful reply makes this return true
-            // without waiting.
             byte[] packet = new byte[] { (byte)'S', (byte)'A', 0x0E };
+            Result_OK = false;
 
             if (serial.SerialWrite(MakePacket(packet)))
             {
@@ -294,99 +293,85 @@ namespace BraneVia
                 }
             }
 
-            byte[] buffer = new byte[nLength];
-            port.Read(buffer, 0, nLength);
+            byte[] received = new byte[nLength];
+            port.Read(received, 0, nLength);
 
-            // start is the position of the first 0x24, or nLength if there is none. The checks
-            // that follow still read from buffer[0], so a frame only parses when it begins the
-            // buffer.
-            int start = 0;
-            foreach (byte c in buffer)
+            // A frame starts at a 0x24. A read may begin with stray bytes or hold several frames,
+            // so every whole frame in it is checked in turn and the ones that pass are taken.
+            for (int start = 0; start + READ_PACKET_LENGTH <= nLength; start++)
             {
-                if (c == 0x24)
+                byte[] buffer = new byte[READ_PACKET_LENGTH];
+                Array.Copy(received, start, buffer, 0, READ_PACKET_LENGTH);
+
+                // checksum check
+                if (buffer[0] == 0x24 && buffer[4] == (byte)(buffer[1] + buffer[2] + buffer[3]))
                 {
-                    break;
-                }
-                start++;
-            }
-
-            if (start < 0)
-            {
-                return;
-            }
-
-            if (nLength + start < 5)
-            {
-                return;
-            }
-
-            // checksum check
-            if (buffer[0] == 0x24 && buffer[4] == (byte)(buffer[1] + buffer[2] + buffer[3]))
-            {
-                if (buffer[1] == (byte)'m' && buffer[2] == (byte)'e')
-                {
-                    // 연결확인
-                    Connection_OK = true;
-                }
-                else if (buffer[1] == (byte)'g' && buffer[2] == (byte)'b')
-                {
-                    // 단위관리
-                    Result_OK = true;
-                    SortOfBill = (int)buffer[3];
-
-                    // The bill code times 1000 gives the amount; for example, code 5 gives 5000.
-                    double Amount = SortOfBill * 1000;
-
-                    OnePlusEventArgs args = new OnePlusEventArgs();
-                    args.InputBill = Amount;
-                    // Throws if no handler is subscribed; the call runs on the serial thread.
-                    OnePlusEvent(this, args);
-                }
-                else if (buffer[1] == (byte)'g')
-                {
-                    if (buffer[2] == (byte)'a')
+                    if (buffer[1] == (byte)'m' && buffer[2] == (byte)'e')
                     {
-                        // 동작상태
-                        ActiveStatus = (int)buffer[3];
+                        // 연결확인
+                        Connection_OK = true;
                     }
-                }
-                else if (buffer[1] == (byte)'E' && buffer[2] == (byte)'S')
-                {
-                    // 입력 지폐 스캐닝 상태 응답
-                    byte[] packet = new byte[] { (byte)'e', (byte)'s', buffer[3] };
-                    Result_OK = true;
-                    // Each ES status is echoed back as 'es' with the same code before it is acted
-                    // on.
-                    serial.SerialWrite(MakePacket(packet));
+                    else if (buffer[1] == (byte)'g' && buffer[2] == (byte)'b')
+                    {
+                        // 단위관리
+                        Result_OK = true;
+                        SortOfBill = (int)buffer[3];
 
-                    if (buffer[3] == 0x0B)
-                    {
-                        // 스태커 수납
-                        Stack_OK = true;
-                        // 0x0B means the bill reached the stacker; only then is the amount
-                        // requested.
-                        GetCashInfo();
+                        // The bill code times 1000 gives the amount; for example, code 5 gives 5000.
+                        double Amount = SortOfBill * 1000;
+
+                        OnePlusEventArgs args = new OnePlusEventArgs();
+                        args.InputBill = Amount;
+                        // Raised on the serial thread, to whoever is subscribed.
+                        OnePlusEvent?.Invoke(this, args);
                     }
-                }
-                else if (buffer[1] == (byte)'O' && buffer[2] == (byte)'K')
-                {
-                    // 금액 수신
-                    Result_OK = true;
-                }
-                else if (buffer[1] == (byte)'N' && buffer[2] == (byte)'G')
-                {
-                    // NAG 명령
-                    if (buffer[3] == (byte)'c')
+                    else if (buffer[1] == (byte)'g')
                     {
-                        // 의도하지않은 동작상태
-                        SendPacket((byte)'G', (byte)'C', (byte)'?');
+                        if (buffer[2] == (byte)'a')
+                        {
+                            // 동작상태
+                            ActiveStatus = (int)buffer[3];
+                        }
                     }
-                    else
+                    else if (buffer[1] == (byte)'E' && buffer[2] == (byte)'S')
                     {
-                        // Any NG other than 'c' triggers an active-status query; the reply updates
-                        // ActiveStatus through the 'ga' branch.
-                        SendPacket((byte)'G', (byte)'A', (byte)'?');
+                        // 입력 지폐 스캐닝 상태 응답
+                        byte[] packet = new byte[] { (byte)'e', (byte)'s', buffer[3] };
+                        Result_OK = true;
+                        // Each ES status is echoed back as 'es' with the same code before it is acted
+                        // on.
+                        serial.SerialWrite(MakePacket(packet));
+
+                        if (buffer[3] == 0x0B)
+                        {
+                            // 스태커 수납
+                            Stack_OK = true;
+                            // 0x0B means the bill reached the stacker; only then is the amount
+                            // requested.
+                            GetCashInfo();
+                        }
                     }
+                    else if (buffer[1] == (byte)'O' && buffer[2] == (byte)'K')
+                    {
+                        // 금액 수신
+                        Result_OK = true;
+                    }
+                    else if (buffer[1] == (byte)'N' && buffer[2] == (byte)'G')
+                    {
+                        // NAG 명령
+                        if (buffer[3] == (byte)'c')
+                        {
+                            // 의도하지않은 동작상태
+                            SendPacket((byte)'G', (byte)'C', (byte)'?');
+                        }
+                        else
+                        {
+                            // Any NG other than 'c' triggers an active-status query; the reply updates
+                            // ActiveStatus through the 'ga' branch.
+                            SendPacket((byte)'G', (byte)'A', (byte)'?');
+                        }
+                    }
+                    start += READ_PACKET_LENGTH - 1;
                 }
             }
         }

@@ -50,8 +50,7 @@ namespace BraneVia
             lblInputMoney.Text = ((UInt32)dInputBillTotal).ToString();
 
             oneplus = new OnePlus();
-            // OnePlus raises the event without a null check, so the handler is attached before
-            // any bill can be accepted.
+            // The handler is attached before any bill can be accepted.
             oneplus.OnePlusEvent += Oneplus_OnePlusEvent;
 
             // Each command waits about 1 s for the acceptor's reply.

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -19,7 +20,11 @@ namespace BraneVia.Tests
 
                 // The camera's frames reach the live view.
                 frmShooting shooting = kiosk.Screen<frmShooting>();
-                Kiosk.WaitFor(() => kiosk.Ui(() => Kiosk.Field<PictureBox>(shooting, "evfPictureBox1").Image), "a live-view frame");
+                PictureBox live = Kiosk.Field<PictureBox>(shooting, "evfPictureBox1");
+                Image first = Kiosk.WaitFor(() => kiosk.Ui(() => live.Image), "a live-view frame");
+                // Each frame lets go of the one it replaces.
+                Kiosk.WaitFor(() => kiosk.Ui(() => live.Image != first ? "" : null), "the next frame");
+                Assert.True(Kiosk.Disposed(first));
 
                 kiosk.Screen<frmSelect>(120);
                 Assert.All(frmShooting.pictureList, path =>

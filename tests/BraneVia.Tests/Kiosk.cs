@@ -126,6 +126,19 @@ namespace BraneVia.Tests
             typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { args });
         }
 
+        /// <summary>Whether an image has been let go: a disposed one no longer tells its size.</summary>
+        public static bool Disposed(System.Drawing.Image image)
+        {
+            try
+            {
+                return image.Width < 0;
+            }
+            catch (ArgumentException)
+            {
+                return true;
+            }
+        }
+
         /// <summary>Waits for the modal message, reads it and presses its OK.</summary>
         public string AnswerMessage()
         {
