@@ -11,8 +11,8 @@ namespace BraneVia
         /// <returns></returns>
         public Mat getGrayImage(Mat src)
         {
-            Mat temp_image1 = new Mat(src.Size(), MatType.CV_8UC4);
-            Mat temp_image2 = new Mat(src.Size(), MatType.CV_8UC4);
+            using Mat temp_image1 = new Mat(src.Size(), MatType.CV_8UC4);
+            using Mat temp_image2 = new Mat(src.Size(), MatType.CV_8UC4);
             Cv2.CvtColor(src, temp_image1, ColorConversionCodes.BGR2GRAY);
             // Converting back to BGR and then to BGRA gives four equal-gray channels with an
             // opaque alpha.

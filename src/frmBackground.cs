@@ -199,6 +199,8 @@ namespace BraneVia
                     {
                         picBackground[i].Click -= picBackground_Click;
                         panel1.Controls.Remove(picBackground[i]);
+                        // A control does not free its image, and the image holds its file.
+                        picBackground[i].Image.Dispose();
                         picBackground[i].Dispose();
                     }
                 }

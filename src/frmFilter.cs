@@ -376,37 +376,46 @@ namespace BraneVia
                 // to the slot size and shows only where the frame is transparent, while the
                 // frame's own pixels stay on top elsewhere.
                 Mat originImage = matFiltered[nIndex];
-                Mat NewImage = new Mat();
+                using Mat NewImage = new Mat();
                 Cv2.Resize(originImage, NewImage, new OpenCvSharp.Size(width, height));
 
                 Mat imageROI = NewImage;
                 // The frame pixels for this slot come from the unfiltered frame, so the frame
                 // artwork always comes from one source for every filter.
-                Mat imgFrameROI = frmSelect.frameOrigin[new Range(y, y + height), new Range(x, x + width)];
-                Mat imageThresh = getThreshImg(imgFrameROI);
-                Mat imgToGray = new Mat();
+                using Mat imgFrameROI = frmSelect.frameOrigin[new Range(y, y + height), new Range(x, x + width)];
+                using Mat imageThresh = getThreshImg(imgFrameROI);
+                using Mat imgToGray = new Mat();
                 Cv2.CvtColor(imageThresh, imgToGray, ColorConversionCodes.BGR2GRAY);
 
-                Mat maskThreshold = new Mat();
+                using Mat maskThreshold = new Mat();
                 // Pixels from transparent frame areas are white after getThreshImg and pass the
                 // 125 threshold as 255, so maskThreshold keeps the photo there and maskInvert
                 // keeps the frame everywhere else.
                 Cv2.Threshold(imgToGray, maskThreshold, 125, 255, ThresholdTypes.Binary);
-                Mat maskInvert = new Mat();
+                using Mat maskInvert = new Mat();
                 Cv2.BitwiseNot(maskThreshold, maskInvert);
-                Mat img1Bg = new Mat();
+                using Mat img1Bg = new Mat();
                 Cv2.BitwiseAnd(imageROI, imageROI, img1Bg, maskThreshold);
-                Mat img2Fg = new Mat();
+                using Mat img2Fg = new Mat();
                 Cv2.BitwiseAnd(imgFrameROI, imgFrameROI, img2Fg, maskInvert);
-                Mat dst = new Mat();
+                using Mat dst = new Mat();
                 Cv2.BitwiseOr(img2Fg, img1Bg, dst);
                 // Writes only into the copy for this filter index, so the other five previews and
                 // the untouched index 0 stay independent.
                 matFrame[nFilterIndex][new Range(y, y + height), new Range(x, x + width)] = dst;
-                pictureBox.Image = matFrame[nFilterIndex].ToBitmap();
+                // This runs on the filter task, so the preview is set on the UI thread, and the
+                // one it replaces is let go.
+                Bitmap preview = matFrame[nFilterIndex].ToBitmap();
+                pictureBox.Invoke(new MethodInvoker(delegate ()
+                {
+                    Image shown = pictureBox.Image;
+                    pictureBox.Image = preview;
+                    shown?.Dispose();
+                }));
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Utilities.writeLog(string.Format("오류(frmFilter.ImageCompose) : {0}", ex.Message));
             }
         }
 

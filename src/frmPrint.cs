@@ -75,8 +75,8 @@ namespace BraneVia
             PrnSet.Cut2inch = parent.bFrame2inchCut ? (short)1 : (short)0;
             PrnSet.Copies = parent.nPrintCount;
 
-            // DoPrint is async void; the call returns before the job is spooled, and exceptions
-            // from Print() are not observed here.
+            // DoPrint is async void; the call returns before the job is spooled, and DoPrint logs
+            // what printing throws.
             DoPrint(parent.nPrintCount);
             
             // Polling starts right after printing is queued; the form only leaves once the printer
@@ -256,13 +256,15 @@ namespace BraneVia
             // matches any printer name ending in this name, so "DS-RX1" also matches "...DS-RX1"
             // and the last match wins.
             DName = (strPrinterDeviceName ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
-            ManagementObjectSearcher Searcher = new ManagementObjectSearcher("Select * from Win32_Printer WHERE Name LIKE '%" + DName + "'");
+            using ManagementObjectSearcher Searcher = new ManagementObjectSearcher("Select * from Win32_Printer WHERE Name LIKE '%" + DName + "'");
+            using ManagementObjectCollection Printers = Searcher.Get();
 
-            foreach (ManagementObject result in Searcher.Get())
+            foreach (ManagementObject result in Printers)
             {
                 string device = (string)result.GetPropertyValue("Name");
 
                 Port = (string)result.GetPropertyValue("PortName");
+                result.Dispose();
             }
             return (Port);
         }
@@ -284,10 +286,19 @@ namespace BraneVia
 
             PrnSet.Cut2inch = (parent.bFrame2inchCut ? (short)1 : (short)0);
             PrnSet.Copies = parent.nPrintCount;
-            // Must run before Print() so the DEVMODE settings are applied to printDocument1.
-            Devmode1.PrintSetting(PrnSet, printDocument1);
+            // A printer that is missing or fails makes the settings or Print() throw; that is
+            // logged, as nothing awaits this method.
+            try
+            {
+                // Must run before Print() so the DEVMODE settings are applied to printDocument1.
+                Devmode1.PrintSetting(PrnSet, printDocument1);
 
-            await Task.Run(() => printDocument1.Print());
+                await Task.Run(() => printDocument1.Print());
+            }
+            catch (Exception ex)
+            {
+                Utilities.writeLog(string.Format("오류(DoPrint) : {0}", ex.Message));
+            }
         }
 
         private int PrinterCheck(int prn)
@@ -361,8 +372,11 @@ namespace BraneVia
             int h = e.PageBounds.Height - int.Parse(ConfigurationManager.AppSettings["PAGE_HEIGHT"]);
 
             Image im2 = im.ToBitmap();
+            im.Dispose();
             // Under Mono the page is a PostScript recording drawn out when the page ends; the field
-            // keeps the image from being finalized before that.
+            // keeps the image from being finalized before that, and lets go of the one of the
+            // page before.
+            pageImage?.Dispose();
             pageImage = im2;
 
             if(parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V')

@@ -203,14 +203,15 @@ namespace BraneVia
             string strPrintDeviceName = (strPrinterDeviceName ?? string.Empty).Replace("\\", "\\\\").Replace("'", "\\'");
             // Backslashes and single quotes are escaped so the name can sit inside the WQL string;
             // the LIKE pattern matches names that end with it.
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher(string.Format("Select * from Win32_Printer WHERE Name LIKE '%{0}'", strPrintDeviceName));
-            ManagementObjectCollection collection = searcher.Get();
+            using ManagementObjectSearcher searcher = new ManagementObjectSearcher(string.Format("Select * from Win32_Printer WHERE Name LIKE '%{0}'", strPrintDeviceName));
+            using ManagementObjectCollection collection = searcher.Get();
             // If several printers match, the port of the last one is returned; with none, the
             // result is "OFF LINE".
             foreach (ManagementObject printer in collection)
             {
                 string name = (string)printer.GetPropertyValue("Name");
                 port = (string)printer.GetPropertyValue("PortName");
+                printer.Dispose();
             }
             return port;
         }

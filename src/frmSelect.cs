@@ -294,9 +294,7 @@ namespace BraneVia
             {
                 for (int j = 0; j < gray.Cols; j++)
                 {
-                    Vec3b val = gray.At<Vec3b>(i, j);
-
-                    avg += (val.Item0 + val.Item1 + val.Item2) / 3;
+                    avg += gray.At<byte>(i, j);
                 }
             }
             // An average grey of 100 or less counts as a dark background.
@@ -455,9 +453,11 @@ namespace BraneVia
             // it replays.
             nSelectedCount = 0;
             // Composing always writes into frame, so removing a shot means reloading the bare
-            // background and replaying the remaining picks.
-            pictureBox1.Image = Image.FromFile(parent.strBackgroundImgFile);
+            // background, with its date as at load, and replaying the remaining picks.
             frame = Cv2.ImRead(parent.strBackgroundImgFile, ImreadModes.Unchanged);
+            inputDate();
+            pictureBox1.Image?.Dispose();
+            pictureBox1.Image = frame.ToBitmap();
 
             for (int i = 0; i < nCount; i++)
             {
@@ -475,6 +475,9 @@ namespace BraneVia
             int nIdx = parent.nSelectedFrame;
             string type = (parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V') ? "FramesV" : "FramesH";
             int count = int.Parse(jObject[type][nIdx]["count"].ToString());
+            // The cut layouts have no tap rectangles, so a tap on them takes nothing out.
+            if (jObject[type][nIdx]["pPosition"] == null)
+                return;
 
             int i;
             for (i = 0; i < count; i++)
@@ -501,11 +504,13 @@ namespace BraneVia
             if (parent.nSelectedFrame == 0)
                 n = i / 2;
             parent.ArrSelectedIndex[n] = -1;
-            pictureBox1.Image = Image.FromFile(parent.strBackgroundImgFile);
             frame = Cv2.ImRead(parent.strBackgroundImgFile, ImreadModes.Unchanged);
-            // Rebuild from the blank background with every pick that is still set. Each pick keeps
-            // its own slot index, so removing one leaves a gap instead of shifting the picks after
-            // it.
+            inputDate();
+            pictureBox1.Image?.Dispose();
+            pictureBox1.Image = frame.ToBitmap();
+            // Rebuild from the background with its date and every pick that is still set. Each
+            // pick keeps its own slot index, so removing one leaves a gap instead of shifting the
+            // picks after it.
             nSelectedCount = 0;
             for (int j = 0; j < parent.ArrSelectedIndex.Length; j++)
             {
@@ -564,11 +569,13 @@ namespace BraneVia
 
                 frame[y, y + height, x, x + width] = resizeMat;
 
+                pictureBox1.Image?.Dispose();
                 pictureBox1.Image = frame.ToBitmap();
 
             }
             catch (Exception ex)
             {
+                Utilities.writeLog($"오류(ImageCompose) : {ex.Message}");
             }
         }
         void ImageCompose3(int x, int y, int width, int height, int nIndex)
@@ -685,10 +692,15 @@ namespace BraneVia
         {
             parent.PlayClickSound();
             nSelectedCount = 0;
-            await Task.Run(() => {
-                frame = Cv2.ImRead(parent.strBackgroundImgFile, ImreadModes.Unchanged);
-                pictureBox1.Image = Image.FromFile(parent.strBackgroundImgFile);
-            });
+            for (int i = 0; i < parent.ArrSelectedIndex.Length; i++)
+            {
+                parent.ArrSelectedIndex[i] = -1;
+            }
+            // The file is read on a worker; the frame and the preview change on the UI thread.
+            frame = await Task.Run(() => Cv2.ImRead(parent.strBackgroundImgFile, ImreadModes.Unchanged));
+            inputDate();
+            pictureBox1.Image?.Dispose();
+            pictureBox1.Image = frame.ToBitmap();
         }
         
         private void pictureBox8_MouseUp(object sender, MouseEventArgs e)

@@ -133,7 +133,8 @@ namespace BraneVia
             if (fileInfos[fileInfos.Length - 1].Substring(0, 2) == "TD")
             {
                 // Model files are taken in the order Directory.GetFiles returns them, and
-                // getSelectedModel picks by index, so at least three files are needed.
+                // getSelectedModel picks by index; with fewer than three files the last one stands
+                // in for the missing ones.
                 modelList = Directory.GetFiles(@"./Models");
                 if (modelList.Length < 1)
                 {
@@ -485,7 +486,7 @@ namespace BraneVia
             // pictureCounter is 1-based here, so slot 0 is picture 1. A value of 0 wraps the uint
             // to its maximum, which falls into the default branch of the switch below.
             uint nPictureIndex = pictureCounter - 1;
-            MoveFile(strFile, nPictureIndex);
+            bool bMoved = MoveFile(strFile, nPictureIndex);
 
             // Index 5 is the sixth and last thumbnail slot, so the countdown image is hidden
             // instead of being moved to a next slot that does not exist.
@@ -527,6 +528,12 @@ namespace BraneVia
                 {
                     ShowRandomModel();
                 }
+            }
+
+            // A picture that could not be kept (MoveFile has logged why) leaves its slot empty.
+            if (!bMoved)
+            {
+                return;
             }
 
             switch (nPictureIndex)
@@ -599,7 +606,7 @@ namespace BraneVia
                     // was taken. ShowRandomModel in ShowPictures changes it only after MoveFile
                     // returns.
                     string strModelFile = modelList[nSelectedModel];
-                    Mat matPicture = ImageCompose(strModelFile, strTarget);
+                    using Mat matPicture = ImageCompose(strModelFile, strTarget);
 
                     // When composition fails, the path is not recorded and pictureList keeps null
                     // for this slot, but the mirrored file stays on disk.
@@ -700,8 +707,8 @@ namespace BraneVia
             try
             {
                 // Capture Image
-                Mat matRef = OpenCvSharp.Cv2.ImRead(picture, ImreadModes.Unchanged);
-                Mat matRef1 = new Mat(matRef.Size(), MatType.CV_8UC4);
+                using Mat matRef = OpenCvSharp.Cv2.ImRead(picture, ImreadModes.Unchanged);
+                using Mat matRef1 = new Mat(matRef.Size(), MatType.CV_8UC4);
                 OpenCvSharp.Cv2.CvtColor(matRef, matRef1, ColorConversionCodes.BGR2BGRA);
 
                 Mat matAddedRef = new Mat();
@@ -710,14 +717,13 @@ namespace BraneVia
                 OpenCvSharp.Cv2.Resize(matRef1, matAddedRef, new OpenCvSharp.Size(2400, 1600), 0, 0);
 
                 // Model Image
-                Mat matAdd = new Mat();
-                matAdd = OpenCvSharp.Cv2.ImRead(model, ImreadModes.Unchanged);
+                using Mat matAdd = OpenCvSharp.Cv2.ImRead(model, ImreadModes.Unchanged);
 
                 // Model Image Threshold
-                Mat matThresholded = getThreshImg(matAdd);
+                using Mat matThresholded = getThreshImg(matAdd);
 
                 // Inverting Model Image
-                Mat finalimg = new Mat();
+                using Mat finalimg = new Mat();
                 // After inversion the mask is non-zero exactly where the figure is fully opaque,
                 // so only those pixels replace the photo.
                 OpenCvSharp.Cv2.BitwiseNot(matThresholded, finalimg);
@@ -726,8 +732,9 @@ namespace BraneVia
                 OpenCvSharp.Cv2.CopyTo(matAdd, matAddedRef, finalimg);
 
                 return matAddedRef;
-            }catch(Exception)
+            }catch(Exception ex)
             {
+                Utilities.writeLog(string.Format("오류(ImageCompose) : {0}", ex.Message));
             }
 
             return null;
@@ -735,7 +742,7 @@ namespace BraneVia
 
         private void ShowRandomModel()
         {
-            nSelectedModel = getSelectedModel();
+            nSelectedModel = Math.Min(getSelectedModel(), modelList.Length - 1);
             picModel.Image = Image.FromFile(modelList[nSelectedModel]);
         }
 

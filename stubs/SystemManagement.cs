@@ -1,7 +1,8 @@
 // Plain stand-in for System.Management (WMI), whose Mono build throws NotImplementedException;
 // not the real thing. It answers the one query the program makes,
 // "Select * from Win32_Printer WHERE Name LIKE '%X'", from the printers this machine has.
-// Under CUPS a printer's port name is its queue name.
+// Under CUPS a printer's port name is its queue name. Nothing here holds a handle, so Dispose
+// has nothing to free.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +11,7 @@ using System.Text.RegularExpressions;
 
 namespace System.Management
 {
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private string queryString;
 
@@ -43,9 +44,13 @@ namespace System.Management
             }
             return new ManagementObjectCollection(printers);
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         private List<ManagementObject> objects;
 
@@ -58,9 +63,13 @@ namespace System.Management
         {
             return objects.GetEnumerator();
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementObject
+    public class ManagementObject : IDisposable
     {
         private Dictionary<string, object> properties;
 
@@ -72,6 +81,10 @@ namespace System.Management
         public object GetPropertyValue(string propertyName)
         {
             return properties[propertyName];
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using OpenCvSharp;
@@ -44,7 +46,10 @@ namespace BraneVia.Tests
                         Assert.Contains(character, f => f.Contains("/Star/"));
                         AssertListed(kiosk, screen, character, cut);
 
+                        // The thumbnails of the list left are let go.
+                        Image[] left = Thumbnails(kiosk, screen).Select(thumbnail => thumbnail.Image).ToArray();
                         kiosk.Tap(screen, "picBasic");
+                        Assert.All(left, image => Assert.True(Kiosk.Disposed(image)));
                         AssertListed(kiosk, screen, Directory.GetFiles("./backgrounds/Basic/" + where), cut);
 
                         kiosk.Tap(screen, "picCharacter");
@@ -319,8 +324,19 @@ namespace BraneVia.Tests
                             TapPreview(kiosk, select, slots, slot);
                             Assert.True(kiosk.Main.ArrSelectedIndex.All(i => i == -1), where + " slot " + slot + ": " + string.Join(",", kiosk.Main.ArrSelectedIndex));
                             Assert.All(slots, other => Assert.Equal(0, Pixel(kiosk, Centre(other)).Item3));
+                            // The background is back as it was shown at first, date and all.
+                            Assert.Equal(0, kiosk.Ui(() => Cv2.CountNonZero(Differences(frmSelect.frame, frmSelect.frameOrigin))));
                         }
                     }
+                }
+
+                // The cut layouts have no tap areas: a tap on their preview takes nothing out.
+                for (int frame = 4; frame < 6; frame++)
+                {
+                    frmSelect select = OpenSelect(kiosk, frame, 'h', Directory.GetFiles("./backgrounds/Basic/" + FramePaths[frame - 4] + "/Horizontal")[0], shots);
+                    kiosk.Tap(select, "pictureBox2");
+                    TapPreview(kiosk, select, Slots(frame, 'h'), 0);
+                    Assert.Equal(0, kiosk.Main.ArrSelectedIndex[0]);
                 }
             }
         }
@@ -342,7 +358,13 @@ namespace BraneVia.Tests
                 kiosk.Tap(select, "picForward");
 
                 frmFilter filter = kiosk.Screen<frmFilter>();
+                // The variants are made on a worker, which leaves the previews to the UI thread.
+                int uiThread = kiosk.Ui(() => Thread.CurrentThread.ManagedThreadId);
+                ConcurrentQueue<int> shownOn = new ConcurrentQueue<int>();
+                kiosk.Ui(() => Kiosk.Field<PictureBox>(filter, "picBlur2").Invalidated += (sender, e) => shownOn.Enqueue(Thread.CurrentThread.ManagedThreadId));
                 WaitForVariants(kiosk, filter);
+                Assert.NotEmpty(shownOn);
+                Assert.All(shownOn, thread => Assert.Equal(uiThread, thread));
                 Mat[] variants = Kiosk.Field<Mat[]>(filter, "matFrame");
                 PictureBox[] previews = new[] { "picOrigin", "picBlackAndWhite", "picBrighter", "picDarker", "picBlur", "picBlur2" }
                     .Select(name => kiosk.Ui(() => Kiosk.Field<PictureBox>(filter, name))).ToArray();

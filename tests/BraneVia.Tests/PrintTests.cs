@@ -98,6 +98,23 @@ namespace BraneVia.Tests
         }
 
         [Fact]
+        public void APrintThatFailsIsLoggedAndTheKioskGoesOn()
+        {
+            // A page margin left blank in the settings: the page cannot be drawn, and Print() throws
+            // on its worker.
+            using (Kiosk kiosk = Kiosk.Start())
+            using (new Settings(new Dictionary<string, string> { { "PAGE_WIDTH", "" } }))
+            {
+                long logStart = LogLength();
+                StartPrint(kiosk, 1);
+                kiosk.Screen<frmPrint>();
+                Kiosk.WaitFor(() => LogSince(logStart).Contains("오류(DoPrint)") ? "" : null, "the failed print in the log");
+                Assert.False(kiosk.Ended);
+                Assert.Same(kiosk.Screen<frmPrint>(), kiosk.Ui(() => kiosk.Main.ActiveMdiChild));
+            }
+        }
+
+        [Fact]
         public void PrintPageDrawsAtTheSettingsAndTurnsVerticalPhotos()
         {
             // The photo's quarters: red, green over blue, yellow.
