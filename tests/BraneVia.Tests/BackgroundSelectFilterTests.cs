@@ -411,8 +411,8 @@ namespace BraneVia.Tests
         /// before they are all made.</summary>
         private static void WaitForVariants(Kiosk kiosk, frmFilter filter)
         {
-            // Not btnForward.Enabled: that is set by the continuation after the await, which Mono
-            // posts to the UI thread of the first kiosk this test process started.
+            // Not btnForward.Enabled: that is set by the continuation after the await, a moment
+            // later.
             Kiosk.WaitFor(() => kiosk.Ui(() => Kiosk.Field<bool>(filter, "bCompletedFlag")) ? "" : null, "the filtered variants", 60);
         }
 

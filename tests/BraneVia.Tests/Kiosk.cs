@@ -30,11 +30,25 @@ namespace BraneVia.Tests
                 File.Delete(picture);
             }
             MethodInfo main = typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
-            thread = new Thread(() => main.Invoke(null, null));
+            thread = new Thread(() =>
+            {
+                PostContinuationsHere();
+                main.Invoke(null, null);
+            });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
             Main = WaitFor(() => OpenForms().OfType<frmMain>().FirstOrDefault(f => f.IsHandleCreated), "the main window");
+        }
+
+        /// <summary>Mono's WinForms posts every await's continuation to one control, made on the
+        /// first thread that asked; the kiosks of earlier tests are gone, so each kiosk's thread
+        /// gets its own, as the program's one UI thread has.</summary>
+        private static void PostContinuationsHere()
+        {
+            Control control = new Control();
+            control.CreateControl();
+            typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, control);
         }
 
         public static Kiosk Start()
