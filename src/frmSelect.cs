@@ -444,6 +444,15 @@ namespace BraneVia
             }
         }
 
+        /// <summary>
+        /// Shows frame in the preview and lets go of the bitmap shown before.
+        /// </summary>
+        void ShowFrame()
+        {
+            pictureBox1.Image?.Dispose();
+            pictureBox1.Image = frame.ToBitmap();
+        }
+
         void DeleteImage()
         {
             if (nSelectedCount < 1) return;
@@ -456,8 +465,7 @@ namespace BraneVia
             // background, with its date as at load, and replaying the remaining picks.
             frame = Cv2.ImRead(parent.strBackgroundImgFile, ImreadModes.Unchanged);
             inputDate();
-            pictureBox1.Image?.Dispose();
-            pictureBox1.Image = frame.ToBitmap();
+            ShowFrame();
 
             for (int i = 0; i < nCount; i++)
             {
@@ -506,8 +514,7 @@ namespace BraneVia
             parent.ArrSelectedIndex[n] = -1;
             frame = Cv2.ImRead(parent.strBackgroundImgFile, ImreadModes.Unchanged);
             inputDate();
-            pictureBox1.Image?.Dispose();
-            pictureBox1.Image = frame.ToBitmap();
+            ShowFrame();
             // Rebuild from the background with its date and every pick that is still set. Each
             // pick keeps its own slot index, so removing one leaves a gap instead of shifting the
             // picks after it.
@@ -569,8 +576,7 @@ namespace BraneVia
 
                 frame[y, y + height, x, x + width] = resizeMat;
 
-                pictureBox1.Image?.Dispose();
-                pictureBox1.Image = frame.ToBitmap();
+                ShowFrame();
 
             }
             catch (Exception ex)
@@ -699,8 +705,7 @@ namespace BraneVia
             // The file is read on a worker; the frame and the preview change on the UI thread.
             frame = await Task.Run(() => Cv2.ImRead(parent.strBackgroundImgFile, ImreadModes.Unchanged));
             inputDate();
-            pictureBox1.Image?.Dispose();
-            pictureBox1.Image = frame.ToBitmap();
+            ShowFrame();
         }
         
         private void pictureBox8_MouseUp(object sender, MouseEventArgs e)
