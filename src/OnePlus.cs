@@ -72,7 +72,7 @@ namespace BraneVia
         }
 
         // 동작상태 조회
-        public int GetAciveStatus()
+        public int GetActiveStatus()
         {
             byte[] packet = new byte[] { (byte)'G', (byte)'A', (byte)'?' };
 

@@ -26,7 +26,7 @@ namespace BraneVia
                 return;
             }
 
-            //DEVSDK 초기화
+            //EDSDK 초기화
             uint err = EDSDK.EdsInitializeSDK();
             bool bIsSDKLoaded = false;
             // Init success is kept apart because err is reused below; EdsTerminateSDK must run
@@ -159,9 +159,9 @@ namespace BraneVia
 
         static bool IsExistProcess(string processName)
         {
-            Process[] aryProceses = Process.GetProcesses();
+            Process[] aryProcesses = Process.GetProcesses();
             int cnt = 0;
-            foreach (Process tempProcess in aryProceses)
+            foreach (Process tempProcess in aryProcesses)
             {
                 string tempName;
                 try

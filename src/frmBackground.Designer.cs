@@ -113,7 +113,7 @@ namespace BraneVia
             this.picCharacter.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.picCharacter.TabIndex = 42;
             this.picCharacter.TabStop = false;
-            this.picCharacter.Click += new System.EventHandler(this.picCharater_Click);
+            this.picCharacter.Click += new System.EventHandler(this.picCharacter_Click);
             // 
             // picBasic
             // 

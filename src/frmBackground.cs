@@ -130,8 +130,8 @@ namespace BraneVia
 
                     if (parent.bFrame2inchCut == true)
                     {
-                        var arrayCutFIleList = System.IO.Directory.GetFiles(strDirPath2Inch);
-                        bgCutFiles = (bgCutFiles == null) ? arrayCutFIleList : bgCutFiles.Concat(arrayCutFIleList).ToArray();
+                        var arrayCutFileList = System.IO.Directory.GetFiles(strDirPath2Inch);
+                        bgCutFiles = (bgCutFiles == null) ? arrayCutFileList : bgCutFiles.Concat(arrayCutFileList).ToArray();
 
                         // bgCutFiles and bgFiles are running totals, so this compares the
                         // cumulative counts after each folder. Cut image i is paired with original
@@ -404,7 +404,7 @@ namespace BraneVia
             
         }
 
-        private void picCharater_Click(object sender, EventArgs e)
+        private void picCharacter_Click(object sender, EventArgs e)
         {
             parent.PlayClickSound();
 

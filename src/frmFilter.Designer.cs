@@ -21,7 +21,7 @@ namespace BraneVia
             this.btnForward = new System.Windows.Forms.Button();
             this.picBlur2 = new System.Windows.Forms.PictureBox();
             this.picBlur = new System.Windows.Forms.PictureBox();
-            this.picSelectiedPicture = new System.Windows.Forms.PictureBox();
+            this.picSelectedPicture = new System.Windows.Forms.PictureBox();
             this.picDarker = new System.Windows.Forms.PictureBox();
             this.picBrighter = new System.Windows.Forms.PictureBox();
             this.picBlackAndWhite = new System.Windows.Forms.PictureBox();
@@ -35,7 +35,7 @@ namespace BraneVia
             this.picBtnBlur = new System.Windows.Forms.PictureBox();
             ((System.ComponentModel.ISupportInitialize)(this.picBlur2)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.picBlur)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.picSelectiedPicture)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picSelectedPicture)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.picDarker)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.picBrighter)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.picBlackAndWhite)).BeginInit();
@@ -105,14 +105,14 @@ namespace BraneVia
             this.picBlur.TabStop = false;
             this.picBlur.Click += new System.EventHandler(this.picBlur_Click);
             // 
-            // picSelectiedPicture
+            // picSelectedPicture
             // 
-            this.picSelectiedPicture.Location = new System.Drawing.Point(243, 361);
-            this.picSelectiedPicture.Name = "picSelectiedPicture";
-            this.picSelectiedPicture.Size = new System.Drawing.Size(660, 440);
-            this.picSelectiedPicture.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
-            this.picSelectiedPicture.TabIndex = 23;
-            this.picSelectiedPicture.TabStop = false;
+            this.picSelectedPicture.Location = new System.Drawing.Point(243, 361);
+            this.picSelectedPicture.Name = "picSelectedPicture";
+            this.picSelectedPicture.Size = new System.Drawing.Size(660, 440);
+            this.picSelectedPicture.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.picSelectedPicture.TabIndex = 23;
+            this.picSelectedPicture.TabStop = false;
             // 
             // picDarker
             // 
@@ -246,7 +246,7 @@ namespace BraneVia
             this.Controls.Add(this.picBtnOrigin);
             this.Controls.Add(this.picBlur2);
             this.Controls.Add(this.picBlur);
-            this.Controls.Add(this.picSelectiedPicture);
+            this.Controls.Add(this.picSelectedPicture);
             this.Controls.Add(this.picDarker);
             this.Controls.Add(this.picBrighter);
             this.Controls.Add(this.picBlackAndWhite);
@@ -265,7 +265,7 @@ namespace BraneVia
             this.Shown += new System.EventHandler(this.frmFilter_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.picBlur2)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.picBlur)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.picSelectiedPicture)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picSelectedPicture)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.picDarker)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.picBrighter)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.picBlackAndWhite)).EndInit();
@@ -286,7 +286,7 @@ namespace BraneVia
         private System.Windows.Forms.PictureBox picBlackAndWhite;
         private System.Windows.Forms.PictureBox picOrigin;
         private System.Windows.Forms.PictureBox picBackground1;
-        private System.Windows.Forms.PictureBox picSelectiedPicture;
+        private System.Windows.Forms.PictureBox picSelectedPicture;
         private System.Windows.Forms.PictureBox picBlur2;
         private System.Windows.Forms.PictureBox picBlur;
         private System.Windows.Forms.Button btnForward;

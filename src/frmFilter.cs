@@ -19,7 +19,7 @@ namespace BraneVia
         private UInt16 leaveSeconds;
         private Filter filter;
         private UInt16 nSubFrameSeq;
-        private UInt16 nPictureCout;
+        private UInt16 nPictureCount;
         private Mat[] matFiltered;
         private byte byteBrightValue;
         private Mat[] matFrame;
@@ -56,10 +56,10 @@ namespace BraneVia
             matFrame[3] = frmSelect.frame.Clone();
             matFrame[4] = frmSelect.frame.Clone();
             matFrame[5] = frmSelect.frame.Clone();
-            picSelectiedPicture.Image = matFrame[nSelectedFilterIndex].ToBitmap();
+            picSelectedPicture.Image = matFrame[nSelectedFilterIndex].ToBitmap();
             // The original preview shares the same bitmap as the large picture, so selecting it
             // again needs no conversion.
-            picOrigin.Image = picSelectiedPicture.Image;
+            picOrigin.Image = picSelectedPicture.Image;
 
             matFiltered = new Mat[4];
             filter = new Filter();
@@ -68,8 +68,8 @@ namespace BraneVia
             // section FramesV or FramesH must match the direction used here.
             if (parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V')
             {
-                this.picSelectiedPicture.Size = new Size(440, 750);
-                this.picSelectiedPicture.Location = new Point(330, 155);
+                this.picSelectedPicture.Size = new Size(440, 750);
+                this.picSelectedPicture.Location = new Point(330, 155);
                 this.picOrigin.Size = new Size(140, 210);
                 this.picOrigin.Location = new Point(1039, 263);
                 this.picBlackAndWhite.Size = new Size(140, 210);
@@ -88,13 +88,13 @@ namespace BraneVia
                 string frameName = jObject["FramesV"][nFrameSeq]["name"].ToString();
                 // The slot count is read here because AddImage relies on it for its first slot
                 // calculation.
-                nPictureCout = ushort.Parse(jObject["FramesV"][nFrameSeq]["count"].ToString());
+                nPictureCount = ushort.Parse(jObject["FramesV"][nFrameSeq]["count"].ToString());
 
             }
             else
             {
-                this.picSelectiedPicture.Size = new Size(660, 440);
-                this.picSelectiedPicture.Location = new Point(243, 361);
+                this.picSelectedPicture.Size = new Size(660, 440);
+                this.picSelectedPicture.Location = new Point(243, 361);
                 this.picOrigin.Size = new Size(180, 120);
                 this.picOrigin.Location = new Point(1021, 361);
                 this.picBlackAndWhite.Size = new Size(180, 120);
@@ -111,7 +111,7 @@ namespace BraneVia
                 int imgWidth = int.Parse(jObject["FramesH"][nFrameSeq]["width"].ToString());
                 int imgHeight = int.Parse(jObject["FramesH"][nFrameSeq]["height"].ToString());
                 string frameName = jObject["FramesH"][nFrameSeq]["name"].ToString();
-                nPictureCout = ushort.Parse(jObject["FramesH"][nFrameSeq]["count"].ToString());
+                nPictureCount = ushort.Parse(jObject["FramesH"][nFrameSeq]["count"].ToString());
             }
         }
 
@@ -136,7 +136,7 @@ namespace BraneVia
             if (!bCompletedFlag)
                 return;
             parent.PlayClickSound();
-            picSelectiedPicture.Image = picOrigin.Image;
+            picSelectedPicture.Image = picOrigin.Image;
             ChangeFilterButton(0);
         }
 
@@ -145,7 +145,7 @@ namespace BraneVia
             if (!bCompletedFlag)
                 return;
             parent.PlayClickSound();
-            picSelectiedPicture.Image = picBlackAndWhite.Image;
+            picSelectedPicture.Image = picBlackAndWhite.Image;
             ChangeFilterButton(1);
         }
 
@@ -154,7 +154,7 @@ namespace BraneVia
             if (!bCompletedFlag)
                 return;
             parent.PlayClickSound();
-            picSelectiedPicture.Image = picBrighter.Image;
+            picSelectedPicture.Image = picBrighter.Image;
             ChangeFilterButton(2);
         }
 
@@ -163,7 +163,7 @@ namespace BraneVia
             if (!bCompletedFlag)
                 return;
             parent.PlayClickSound();
-            picSelectiedPicture.Image = picDarker.Image;
+            picSelectedPicture.Image = picDarker.Image;
             ChangeFilterButton(3);
         }
 
@@ -172,7 +172,7 @@ namespace BraneVia
             if (!bCompletedFlag)
                 return;
             parent.PlayClickSound();
-            picSelectiedPicture.Image = picBlur.Image;
+            picSelectedPicture.Image = picBlur.Image;
             ChangeFilterButton(4);
         }
 
@@ -181,7 +181,7 @@ namespace BraneVia
             if (!bCompletedFlag)
                 return;
             parent.PlayClickSound();
-            picSelectiedPicture.Image = picBlur2.Image;
+            picSelectedPicture.Image = picBlur2.Image;
             ChangeFilterButton(5);
         }
 
@@ -329,12 +329,12 @@ namespace BraneVia
         {
             // Frames with more than four slots hold each photo twice. For example, a count of 8
             // gives 4 photo positions, and a count of 4 gives 4.
-            UInt16 nActuralFrameCount = (UInt16)((nPictureCout > 4) ? nPictureCout / 2 : nPictureCout);
+            UInt16 nActualFrameCount = (UInt16)((nPictureCount > 4) ? nPictureCount / 2 : nPictureCount);
             // When every position is already filled, the sequence is clamped and no more slots are
             // composed.
-            if (nActuralFrameCount <= nSubFrameSeq)
+            if (nActualFrameCount <= nSubFrameSeq)
             {
-                nSubFrameSeq = nActuralFrameCount;
+                nSubFrameSeq = nActualFrameCount;
                 return;
             }
             nSubFrameSeq++;
@@ -342,9 +342,9 @@ namespace BraneVia
             int nFrameSeq = parent.nSelectedFrame;
             int x, y, width, height;
             string filterString = (parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V') ? "FramesV" : "FramesH";
-            nPictureCout = ushort.Parse(jObject[filterString][nFrameSeq]["count"].ToString());
+            nPictureCount = ushort.Parse(jObject[filterString][nFrameSeq]["count"].ToString());
 
-            if((nPictureCout > parent.ShootingCount))
+            if((nPictureCount > parent.ShootingCount))
             {
                 // With more slots than shots, photo number selectedSeq fills slots selectedSeq*2
                 // and selectedSeq*2+1. For example, seq 1 fills slots 2 and 3.
@@ -423,11 +423,11 @@ namespace BraneVia
         /// Expects a four-channel BGRA image. A pixel with alpha 0 turns white and any other pixel
         /// turns black, with alpha forced to 255, so the result marks the photo holes in the frame.
         /// </summary>
-        private Mat getThreshImg(Mat intput)
+        private Mat getThreshImg(Mat input)
         {
             byte byteColorCode;
             Mat newImage = new Mat();
-            intput.CopyTo(newImage);
+            input.CopyTo(newImage);
             for (int i = 0; i < newImage.Rows; i++)
             {
                 for (int j = 0; j < newImage.Cols; j++)

@@ -133,7 +133,7 @@ namespace BraneVia
             // placement stays, which matches the horizontal arrangement.
             if (parent.chSubframeDirection == 'v' || parent.chSubframeDirection == 'V')
             {
-                ShowVerticalFram();
+                ShowVerticalFrame();
             }
             else if (parent.chSubframeDirection == 'h' || parent.chSubframeDirection == 'H')
             {
@@ -152,7 +152,7 @@ namespace BraneVia
             // image and the other three their normal ones.
             showCheckImage(0);
         }
-        private void ShowVerticalFram()
+        private void ShowVerticalFrame()
         {
             parent.chPictureDirection = verticalSubFrames[0].chPictureDirection;
             parent.nSelectedFrame = 0;
@@ -289,7 +289,7 @@ namespace BraneVia
                 // The three indices always move together as three consecutive positions.
                 secondImageIndex = (ushort)(firstImageIndex + 1);
                 thirdImageIndex = (ushort)(firstImageIndex + 2);
-                UpdateFrameImsage();
+                UpdateFrameImage();
             }
         }
 
@@ -313,11 +313,11 @@ namespace BraneVia
                 secondImageIndex = (ushort)(firstImageIndex + 1);
                 thirdImageIndex = (ushort)(firstImageIndex + 2);
 
-                UpdateFrameImsage();
+                UpdateFrameImage();
             }
         }
 
-        private void UpdateFrameImsage()
+        private void UpdateFrameImage()
         {
 
         }

@@ -87,7 +87,7 @@ namespace BraneVia
         static extern int ShowCursor(bool bShow);
 
         
-        public PHOTO_STATE PhoteState
+        public PHOTO_STATE PhotoState
         {
             get;
             set;
@@ -160,7 +160,7 @@ namespace BraneVia
             set;
         }
 
-        public UInt16 nBackgroundImaIndex
+        public UInt16 nBackgroundImgIndex
         {
             get;
             set;
@@ -314,7 +314,7 @@ namespace BraneVia
 
             // The state is set before the form loads, so frmMain_Load opens the welcome screen,
             // which in turn runs PropertyInit.
-            PhoteState = PHOTO_STATE.STATE_WELCOME;
+            PhotoState = PHOTO_STATE.STATE_WELCOME;
 
             server = new Server();
         }
@@ -330,7 +330,7 @@ namespace BraneVia
             // holds an index into SubMat (0..ShootingCount-1).
             ArrSelectedIndex = new int[4] { -1, -1, -1, -1 } ; /* selected image index : 0~3 */
 
-            ShowChildForm(PhoteState);
+            ShowChildForm(PhotoState);
 
             monitorThread = new Thread(ThreadProc) { IsBackground = true };
             monitorThread.Start();
@@ -545,9 +545,9 @@ namespace BraneVia
             // All child forms are closed before the new state is set, so at most one step screen
             // is alive at a time and each dlg field is null unless its state is current.
             CloseAllForm();
-            PhoteState = photo_state;
+            PhotoState = photo_state;
 
-            switch (PhoteState)
+            switch (PhotoState)
             {
                 case PHOTO_STATE.STATE_WELCOME:
                     {
@@ -816,7 +816,7 @@ namespace BraneVia
             nPrintCount = 1;
             nRemainCount = 0;
 
-            nBackgroundImaIndex = 0;
+            nBackgroundImgIndex = 0;
             nBackgroundType = BACK_TYPE.BACK_CHARACTER;
             strBackgroundImgFile = string.Empty;
             strBackgroundCutImgFile = string.Empty;

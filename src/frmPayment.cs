@@ -15,7 +15,7 @@ namespace BraneVia
         enum PAYMENT_STATE { PAYMENT_IDLE = 0, PAYMENT_SUCCESS, PAYMENT_FAIL};
 
         frmMain parent;
-        UInt32 uintNeedMondy;
+        UInt32 uintNeedMoney;
         double dInputBillTotal;
         UInt16 nRemainCount;
         PAYMENT_STATE IsCompleted;
@@ -68,8 +68,8 @@ namespace BraneVia
             parent.dRealTotalPrice = parent.dTotalPrice;
 
             // The cast drops any fraction, so a total of 4500.7 shows as 4500.
-            uintNeedMondy = (UInt32)(parent.dTotalPrice);
-            lblNeedMoney.Text = uintNeedMondy.ToString();
+            uintNeedMoney = (UInt32)(parent.dTotalPrice);
+            lblNeedMoney.Text = uintNeedMoney.ToString();
 
             // 120 seconds shows as 02:00, matching the designer text.
             nRemainCount = 120;

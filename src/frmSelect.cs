@@ -16,7 +16,7 @@ namespace BraneVia
         private frmMain parent;
         public static Mat frame = null;
         public static Mat frameOrigin = null;
-        ushort nPictureCout = 0;
+        ushort nPictureCount = 0;
         /// <summary>
         /// Each layout holds its slot size in print pixels, a slot count, and the top-left x/y of
         /// each slot on the print. pPosition holds the tap rectangle of each slot in preview
@@ -115,13 +115,13 @@ namespace BraneVia
 
         private struct FramePixels
         {
-            public ushort widht;
+            public ushort width;
             public ushort height;
             public ushort[] x;
             public ushort[] y;
             public FramePixels(ushort count)
             {
-                widht = 0;
+                width = 0;
                 height = 0;
                 x = new ushort[count];
                 y = new ushort[count];
@@ -187,7 +187,7 @@ namespace BraneVia
                     width = int.Parse(jObject["FramesV"][idx]["width"].ToString());
                     height = int.Parse(jObject["FramesV"][idx]["height"].ToString());
                     strFrameName = jObject["FramesV"][idx]["name"].ToString();
-                    nPictureCout = ushort.Parse(jObject["FramesV"][idx]["count"].ToString());
+                    nPictureCount = ushort.Parse(jObject["FramesV"][idx]["count"].ToString());
                 }
                 else
                 {
@@ -196,7 +196,7 @@ namespace BraneVia
                     width = int.Parse(jObject["FramesH"][idx]["width"].ToString());
                     height = int.Parse(jObject["FramesH"][idx]["height"].ToString());
                     strFrameName = jObject["FramesH"][idx]["name"].ToString();
-                    nPictureCout = ushort.Parse(jObject["FramesH"][idx]["count"].ToString());
+                    nPictureCount = ushort.Parse(jObject["FramesH"][idx]["count"].ToString());
                 }
 
                 // The layout name is passed upward in upper case as the frame code.
@@ -366,13 +366,13 @@ namespace BraneVia
             if (frmShooting.pictureList.Length < nIndex - 1)
                 return subMat;
 
-            Mat orginalMat = Cv2.ImRead(frmShooting.pictureList[nIndex], ImreadModes.Unchanged);
+            Mat originalMat = Cv2.ImRead(frmShooting.pictureList[nIndex], ImreadModes.Unchanged);
 
             // Image width:Height을 찍은 이미지에 맞게 수정 
-            Mat colorMat = new Mat(orginalMat.Size(), MatType.CV_8UC4);
+            Mat colorMat = new Mat(originalMat.Size(), MatType.CV_8UC4);
             // The photo is widened to four channels so it has the same type as the BGRA background
             // region it is merged into.
-            Cv2.CvtColor(orginalMat, colorMat, ColorConversionCodes.BGR2BGRA);          // C3 -> C4
+            Cv2.CvtColor(originalMat, colorMat, ColorConversionCodes.BGR2BGRA);          // C3 -> C4
 
             // 6:4  <-> 4:6
             float standard = 4.0f / 6.0f;
@@ -404,10 +404,10 @@ namespace BraneVia
             // The 8-slot layout shows every chosen shot twice, so the number of picks is half the
             // slot count: 8 slots take 4 picks. Layouts with 4 or fewer slots take one pick per
             // slot. Once the limit is reached the count is clamped and nothing is drawn.
-            ushort PictureCout = (ushort)(nPictureCout > 4 ? nPictureCout / 2 : nPictureCout);
-            if (PictureCout <= nSelectedCount)
+            ushort PictureCount = (ushort)(nPictureCount > 4 ? nPictureCount / 2 : nPictureCount);
+            if (PictureCount <= nSelectedCount)
             {
-                nSelectedCount = PictureCout;
+                nSelectedCount = PictureCount;
                 return;
             }
 
@@ -418,7 +418,7 @@ namespace BraneVia
             string type = (parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V') ? "FramesV" : "FramesH";
             // The slot count is read again from the layout so that it holds the full slot count
             // (8, not 4) for the next limit check.
-            nPictureCout = ushort.Parse(jObject[type][nIdx]["count"].ToString());
+            nPictureCount = ushort.Parse(jObject[type][nIdx]["count"].ToString());
             if (nIdx == 0)
             {
                 // In layout 0 a pick fills two neighbouring slots. Pick index 1 fills slots 2 and
@@ -528,10 +528,10 @@ namespace BraneVia
             }
         }
 
-        Mat getThreshImg(Mat intput)
+        Mat getThreshImg(Mat input)
         {
             Mat output = new Mat();
-            intput.CopyTo(output);
+            input.CopyTo(output);
             for (int i = 0; i < output.Rows; i++)
             {
                 for (int j = 0; j < output.Cols; j++)
@@ -607,18 +607,18 @@ namespace BraneVia
                 Cv2.BitwiseNot(threshold, mask);
 
                 // dst Mat에서 src Mat영역을 마스킹하고 남은 영역 binary
-                Mat backgrond = new Mat();
-                Cv2.BitwiseAnd(dst, dst, backgrond, threshold);
+                Mat background = new Mat();
+                Cv2.BitwiseAnd(dst, dst, background, threshold);
 
                 // src Mat에서 원본 영역 추출 
-                Mat forground = new Mat();
-                Cv2.BitwiseAnd(currentMat, currentMat, forground, mask);
+                Mat foreground = new Mat();
+                Cv2.BitwiseAnd(currentMat, currentMat, foreground, mask);
                 
                 // 배경 이미지와 원본 이미지의 임계 값을 OR 연산하여 백그라운드 이미지를 합성
                 Mat dstOr = new Mat();
                 // The OR merges the photo inside the holes with the background outside them. The
                 // two masked parts do not overlap.
-                Cv2.BitwiseOr(forground, backgrond, dstOr);
+                Cv2.BitwiseOr(foreground, background, dstOr);
 
                 frame[y, y + height, x, x + width] = dstOr;
 
@@ -690,7 +690,7 @@ namespace BraneVia
         {
             picForward.Image = Resources.forward;
             // Continue only once the number of picks matches the required count for the layout.
-            if (nSelectedCount != (nPictureCout > parent.ShootingCount ? nPictureCout / 2 : nPictureCout))  return;
+            if (nSelectedCount != (nPictureCount > parent.ShootingCount ? nPictureCount / 2 : nPictureCount))  return;
             parent.ShowChildForm(frmMain.PHOTO_STATE.STATE_FILTER);
         }
 

@@ -17,7 +17,7 @@ namespace BraneVia
 
         private void InitializeComponent()
         {
-            this.btnVidoRecord = new System.Windows.Forms.Button();
+            this.btnVideoRecord = new System.Windows.Forms.Button();
             this.picModel = new System.Windows.Forms.PictureBox();
             this.picPrepare = new System.Windows.Forms.PictureBox();
             this.picTimer = new System.Windows.Forms.PictureBox();
@@ -47,16 +47,16 @@ namespace BraneVia
             ((System.ComponentModel.ISupportInitialize)(this.evfPictureBox1)).BeginInit();
             this.SuspendLayout();
             // 
-            // btnVidoRecord
+            // btnVideoRecord
             // 
-            this.btnVidoRecord.Location = new System.Drawing.Point(1135, 22);
-            this.btnVidoRecord.Name = "btnVidoRecord";
-            this.btnVidoRecord.Size = new System.Drawing.Size(97, 24);
-            this.btnVidoRecord.TabIndex = 30;
-            this.btnVidoRecord.Text = "video";
-            this.btnVidoRecord.UseVisualStyleBackColor = true;
-            this.btnVidoRecord.Visible = false;
-            this.btnVidoRecord.Click += new System.EventHandler(this.btnVidoRecord_Click);
+            this.btnVideoRecord.Location = new System.Drawing.Point(1135, 22);
+            this.btnVideoRecord.Name = "btnVideoRecord";
+            this.btnVideoRecord.Size = new System.Drawing.Size(97, 24);
+            this.btnVideoRecord.TabIndex = 30;
+            this.btnVideoRecord.Text = "video";
+            this.btnVideoRecord.UseVisualStyleBackColor = true;
+            this.btnVideoRecord.Visible = false;
+            this.btnVideoRecord.Click += new System.EventHandler(this.btnVideoRecord_Click);
             // 
             // picModel
             // 
@@ -230,7 +230,7 @@ namespace BraneVia
             this.ClientSize = new System.Drawing.Size(1920, 1080);
             this.Controls.Add(this.picModel);
             this.Controls.Add(this.picPrepare);
-            this.Controls.Add(this.btnVidoRecord);
+            this.Controls.Add(this.btnVideoRecord);
             this.Controls.Add(this.picTimer);
             this.Controls.Add(this.imageQuality1);
             this.Controls.Add(this.actionButton3);
@@ -287,7 +287,7 @@ namespace BraneVia
         private ActionButton actionButton3;
         private ImageQualityComboBox imageQuality1;
         private System.Windows.Forms.PictureBox picTimer;
-        private System.Windows.Forms.Button btnVidoRecord;
+        private System.Windows.Forms.Button btnVideoRecord;
         private System.Windows.Forms.PictureBox picPrepare;
         private System.Windows.Forms.PictureBox picModel;
     }

@@ -27,7 +27,7 @@ namespace BraneVia
         private frmMain parent = null;
         private System.Windows.Forms.Timer timer = null;
         private System.Windows.Forms.Timer timerOfEventWait = null;
-        private System.Windows.Forms.Timer timerOfPrpare = null;
+        private System.Windows.Forms.Timer timerOfPrepare = null;
         private ushort timeCounter = 0;
         private uint pictureCounter = 0;
         public static Mat imgFrame = null;
@@ -38,12 +38,12 @@ namespace BraneVia
 
         public static string[] pictureList = null;
 
-        private Bitmap[] Thumnail_Count = new Bitmap[] {
+        private Bitmap[] Thumbnail_Count = new Bitmap[] {
             Properties.Resources.time10, Properties.Resources.time9, Properties.Resources.time8, Properties.Resources.time7,
             Properties.Resources.time6, Properties.Resources.time5, Properties.Resources.time4, Properties.Resources.time3,
             Properties.Resources.time2, Properties.Resources.time1, Properties.Resources.time0 };
-        private static Size[] Thumnail_Size = null;
-        private static Point[] Thumnail_Location = null;
+        private static Size[] Thumbnail_Size = null;
+        private static Point[] Thumbnail_Location = null;
         private bool bTakePictureEventCompleted = false;
         private bool bIsAllDone = false;
         private bool bWaiting = false;
@@ -51,7 +51,7 @@ namespace BraneVia
         private string[] modelList = null;
         private int nSelectedModel = 0;
         private static int evfPictureWidth = 0;
-        private static int evfPictureHedight = 0;
+        private static int evfPictureHeight = 0;
         private bool bIsBurstModeEnabled = false;
 
         private delegate void TimerEventFiredDelegate();
@@ -68,7 +68,7 @@ namespace BraneVia
 
             timer = new System.Windows.Forms.Timer();
             timerOfEventWait = new System.Windows.Forms.Timer();
-            timerOfPrpare = new System.Windows.Forms.Timer();
+            timerOfPrepare = new System.Windows.Forms.Timer();
         }
 
         private void setPictureBoxSize()
@@ -153,11 +153,11 @@ namespace BraneVia
 
             // Thumbnail slots are recorded in order so picTimer can be moved to slot n + 1 after
             // picture n.
-            Thumnail_Size = new Size[] { pictureBox1.Size, pictureBox2.Size, pictureBox3.Size, pictureBox4.Size, pictureBox5.Size, pictureBox6.Size };
-            Thumnail_Location = new Point[] { pictureBox1.Location, pictureBox2.Location, pictureBox3.Location, pictureBox4.Location, pictureBox5.Location, pictureBox6.Location };
+            Thumbnail_Size = new Size[] { pictureBox1.Size, pictureBox2.Size, pictureBox3.Size, pictureBox4.Size, pictureBox5.Size, pictureBox6.Size };
+            Thumbnail_Location = new Point[] { pictureBox1.Location, pictureBox2.Location, pictureBox3.Location, pictureBox4.Location, pictureBox5.Location, pictureBox6.Location };
 
             nShootingTime = int.Parse(ConfigurationManager.AppSettings["SHOOTING_TIME"]);
-            // The value is clamped to 0..10 because Thumnail_Count has eleven entries. A larger
+            // The value is clamped to 0..10 because Thumbnail_Count has eleven entries. A larger
             // value would make the start index negative, and any value outside this range would
             // index past the array.
             nShootingTime = nShootingTime < 0 ? 0 : nShootingTime;
@@ -172,8 +172,8 @@ namespace BraneVia
             timerOfEventWait.Interval = 5 * 1000; // Making it 5 sec
             timerOfEventWait.Tick += new EventHandler(timerOfEventWait_Elapsed);
 
-            timerOfPrpare.Interval = 2 * 1000; // Making it 2 sec
-            timerOfPrpare.Tick += new EventHandler(timerOfPrpare_Elapsed);
+            timerOfPrepare.Interval = 2 * 1000; // Making it 2 sec
+            timerOfPrepare.Tick += new EventHandler(timerOfPrepare_Elapsed);
 
             int i_figureWidth;
             int i_figureHeight;
@@ -207,7 +207,7 @@ namespace BraneVia
                 evfPictureBox1.Width = evfPictureBox1.Height * i_figureWidth / i_figureHeight;
             }
             evfPictureWidth = evfPictureBox1.Width;
-            evfPictureHedight = evfPictureBox1.Height;
+            evfPictureHeight = evfPictureBox1.Height;
 
             // This centres the preview inside a 1528x1016 area that starts at (52, 35), with one
             // extra pixel of offset on each axis.
@@ -224,9 +224,9 @@ namespace BraneVia
             // The countdown images run from the highest count at index 0 down to the zero image at
             // index 10, so starting at Length - nShootingTime - 1 shows the image for the
             // configured count. With nShootingTime = 3 the start is 11 - 3 - 1 = 7.
-            int pos = Thumnail_Count.Length - nShootingTime - 1;
-            picTimer.Image = (Image)Thumnail_Count[pos];
-            picTimer.Location = Thumnail_Location[0];
+            int pos = Thumbnail_Count.Length - nShootingTime - 1;
+            picTimer.Image = (Image)Thumbnail_Count[pos];
+            picTimer.Location = Thumbnail_Location[0];
             picTimer.Visible = true;
 
             timeCounter = 0;
@@ -245,9 +245,9 @@ namespace BraneVia
 
         private void frmShooting_Shown(object sender, EventArgs e)
         {
-            // The prepare image stays up for the 2-second timerOfPrpare interval before the
+            // The prepare image stays up for the 2-second timerOfPrepare interval before the
             // per-second countdown timer starts.
-            timerOfPrpare.Start();
+            timerOfPrepare.Start();
         }
 
         private async void DoTakePicture()
@@ -256,7 +256,7 @@ namespace BraneVia
             {
                 for (int nIdx = 0; nIdx < nShootingTime; nIdx++)
                 {
-                    picTimer.Image = (Image)Thumnail_Count[nIdx];
+                    picTimer.Image = (Image)Thumbnail_Count[nIdx];
                     picTimer.Update();
                     Thread.Sleep(1000);
                 }
@@ -297,7 +297,7 @@ namespace BraneVia
 
         public static Size getEvfPictureSize()
         {
-            return new Size(evfPictureWidth, evfPictureHedight);
+            return new Size(evfPictureWidth, evfPictureHeight);
         }
 
         #region Camera Part
@@ -364,10 +364,10 @@ namespace BraneVia
             // The counter increases after it is read, so nPos is the value before this tick and
             // the comparison below sees the incremented count.
             int nPos = timeCounter++;
-            nPos = Thumnail_Count.Length - nShootingTime - 1 + nPos;
-            if (nPos < Thumnail_Count.Length)
+            nPos = Thumbnail_Count.Length - nShootingTime - 1 + nPos;
+            if (nPos < Thumbnail_Count.Length)
             {
-                picTimer.Image = (Image)Thumnail_Count[nPos];
+                picTimer.Image = (Image)Thumbnail_Count[nPos];
             }
 
             // The shot fires on the tick after the counter reaches nShootingTime + 2. With
@@ -416,12 +416,12 @@ namespace BraneVia
         }
 
 
-        private void timerOfPrpare_Elapsed(object sender, EventArgs e)
+        private void timerOfPrepare_Elapsed(object sender, EventArgs e)
         {
-            timerOfPrpare.Stop();
+            timerOfPrepare.Stop();
             // This timer is disposed after its single use, so it cannot be started again on this
             // form instance.
-            timerOfPrpare.Dispose();
+            timerOfPrepare.Dispose();
             picPrepare.Visible = false;
             timer.Start();
         }
@@ -508,18 +508,18 @@ namespace BraneVia
                 if (picTimer.InvokeRequired)
                 {
                     picTimer.Invoke((MethodInvoker)delegate () {
-                        int index = Thumnail_Count.Length - nShootingTime - 1;
-                        picTimer.Image = (Image)Thumnail_Count[index];
+                        int index = Thumbnail_Count.Length - nShootingTime - 1;
+                        picTimer.Image = (Image)Thumbnail_Count[index];
                         // The countdown image moves to the slot of the next picture and resets to
                         // the starting count.
-                        picTimer.Location = Thumnail_Location[nPictureIndex + 1];
+                        picTimer.Location = Thumbnail_Location[nPictureIndex + 1];
                     });
                 }
                 else
                 {
-                    int index = Thumnail_Count.Length - nShootingTime - 1;
-                    picTimer.Image = (Image)Thumnail_Count[index];
-                    picTimer.Location = Thumnail_Location[nPictureIndex + 1];
+                    int index = Thumbnail_Count.Length - nShootingTime - 1;
+                    picTimer.Image = (Image)Thumbnail_Count[index];
+                    picTimer.Location = Thumbnail_Location[nPictureIndex + 1];
                 }
 
                 string[] fileInfos = parent.strBackgroundImgFile.Split(Path.DirectorySeparatorChar);
@@ -661,7 +661,7 @@ namespace BraneVia
         }
         #endregion
 
-        private void btnVidoRecord_Click(object sender, EventArgs e)
+        private void btnVideoRecord_Click(object sender, EventArgs e)
         {
             if (bIsBurstModeEnabled == false)
             {
@@ -673,10 +673,10 @@ namespace BraneVia
             }
         }
 
-        private Mat getThreshImg(Mat intput)
+        private Mat getThreshImg(Mat input)
         {
             Mat matThresholded = new Mat();
-            intput.CopyTo(matThresholded);
+            input.CopyTo(matThresholded);
 
             for (int ch = 0; ch < matThresholded.Rows; ch++)
             {
@@ -760,15 +760,15 @@ namespace BraneVia
             }
         }
 
-        private void ShowModel(uint oder)
+        private void ShowModel(uint order)
         {
-            if (oder > (uint)(modelList.Length - 1))
+            if (order > (uint)(modelList.Length - 1))
             {
                 nSelectedModel = modelList.Length - 1;
             }
             else
             {
-                nSelectedModel = (int)oder;
+                nSelectedModel = (int)order;
             }
 
             try

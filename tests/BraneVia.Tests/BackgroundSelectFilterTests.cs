@@ -192,7 +192,7 @@ namespace BraneVia.Tests
                     Assert.Equal(slot / 2 == 1 ? 0 : 255, Pixel(kiosk, Centre(slots[slot])).Item3);
                 }
                 kiosk.Tap(select, "picForward");
-                Assert.Equal(frmMain.PHOTO_STATE.STATE_SELECT, kiosk.Main.PhoteState);
+                Assert.Equal(frmMain.PHOTO_STATE.STATE_SELECT, kiosk.Main.PhotoState);
                 kiosk.Tap(select, "pictureBox7");
                 Assert.Equal(new[] { 0, 5, 2, 3 }, kiosk.Main.ArrSelectedIndex);
                 kiosk.Tap(select, "picForward");
@@ -267,7 +267,7 @@ namespace BraneVia.Tests
                 for (int pick = 0; pick < 4; pick++)
                 {
                     kiosk.Tap(select, "picForward");
-                    Assert.Equal(frmMain.PHOTO_STATE.STATE_SELECT, kiosk.Main.PhoteState);
+                    Assert.Equal(frmMain.PHOTO_STATE.STATE_SELECT, kiosk.Main.PhotoState);
                     Assert.Same(select, kiosk.Screen<frmSelect>());
 
                     kiosk.Tap(select, "pictureBox" + (7 - pick));
@@ -397,7 +397,7 @@ namespace BraneVia.Tests
                 }
 
                 kiosk.Tap(filter, "picDarker");
-                Assert.Same(kiosk.Ui(() => previews[3].Image), kiosk.Ui(() => Kiosk.Field<PictureBox>(filter, "picSelectiedPicture").Image));
+                Assert.Same(kiosk.Ui(() => previews[3].Image), kiosk.Ui(() => Kiosk.Field<PictureBox>(filter, "picSelectedPicture").Image));
                 kiosk.Tap(filter, "btnForward");
                 Assert.Same(variants[3], frmSelect.frame);
                 frmPrint print = kiosk.Screen<frmPrint>();
@@ -619,7 +619,7 @@ namespace BraneVia.Tests
         {
             kiosk.Main.BeginInvoke(new Action(() => kiosk.Tap(screen, "btnForward")));
             Assert.Equal("배경을 선택하세요", kiosk.AnswerMessage());
-            Assert.Equal(frmMain.PHOTO_STATE.STATE_BACKGROUND, kiosk.Main.PhoteState);
+            Assert.Equal(frmMain.PHOTO_STATE.STATE_BACKGROUND, kiosk.Main.PhotoState);
             Assert.Same(screen, kiosk.Screen<frmBackground>());
         }
     }
