@@ -85,8 +85,8 @@ namespace BraneVia
             {
                 // SelectedIndex is used as a position in _desc.PropDesc, so the list items must
                 // stay in the order set by the last desc update.
-                uint tv = (uint)this._desc.PropDesc[SelectedIndex];
-                this._actionSource.FireEvent(ActionEvent.Command.SET_AV, (IntPtr)tv);
+                uint av = (uint)this._desc.PropDesc[SelectedIndex];
+                this._actionSource.FireEvent(ActionEvent.Command.SET_AV, (IntPtr)av);
             }
         }
 

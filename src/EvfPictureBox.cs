@@ -195,12 +195,12 @@ namespace BraneVia
             // The horizontal flip makes the mirrored view.
             img.RotateFlip(RotateFlipType.RotateNoneFlipX);
 
-            Bitmap posterMaaker = new Bitmap(img);
+            Bitmap bitmap = new Bitmap(img);
 
-            int iWidth = posterMaaker.Width;
-            int iHeight = posterMaaker.Height;
+            int iWidth = bitmap.Width;
+            int iHeight = bitmap.Height;
 
-            Graphics g = Graphics.FromImage(posterMaaker);
+            Graphics g = Graphics.FromImage(bitmap);
             g.DrawImage(img, 0, 0);
             if ((evfDataSet.zoom == 1) && (evfDataSet.sizeJpegLarge.width != 0) && (evfDataSet.sizeJpegLarge.height != 0))
             {
@@ -214,12 +214,12 @@ namespace BraneVia
             Image shown = Image;
             if (_model.isEvfEnable)
             {
-                Image = posterMaaker;
+                Image = bitmap;
             }
             else
             {
                 Image = null;
-                posterMaaker.Dispose();
+                bitmap.Dispose();
             }
             shown?.Dispose();
 

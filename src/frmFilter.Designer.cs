@@ -261,7 +261,7 @@ namespace BraneVia
             this.ShowInTaskbar = false;
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Load += new System.EventHandler(this.frmSelectLayout_Load);
+            this.Load += new System.EventHandler(this.frmFilter_Load);
             this.Shown += new System.EventHandler(this.frmFilter_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.picBlur2)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.picBlur)).EndInit();

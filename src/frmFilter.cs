@@ -36,7 +36,7 @@ namespace BraneVia
             bCompletedFlag = false;
         }
 
-        private void frmSelectLayout_Load(object sender, EventArgs e)
+        private void frmFilter_Load(object sender, EventArgs e)
         {
             parent = (frmMain)this.MdiParent;
             jObject = JObject.Parse(frmSelect.strFrameInfo);
@@ -341,8 +341,8 @@ namespace BraneVia
 
             int nFrameSeq = parent.nSelectedFrame;
             int x, y, width, height;
-            string filterString = (parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V') ? "FramesV" : "FramesH";
-            nPictureCount = ushort.Parse(jObject[filterString][nFrameSeq]["count"].ToString());
+            string type = (parent.chPictureDirection == 'v' || parent.chPictureDirection == 'V') ? "FramesV" : "FramesH";
+            nPictureCount = ushort.Parse(jObject[type][nFrameSeq]["count"].ToString());
 
             if((nPictureCount > parent.ShootingCount))
             {
@@ -350,20 +350,20 @@ namespace BraneVia
                 // and selectedSeq*2+1. For example, seq 1 fills slots 2 and 3.
                 for (int i = selectedSeq * 2; i < (selectedSeq*2+2); i++)
                 {
-                    x = int.Parse(jObject[filterString][nFrameSeq]["x"][i].ToString());
-                    y = int.Parse(jObject[filterString][nFrameSeq]["y"][i].ToString());
-                    width = int.Parse(jObject[filterString][nFrameSeq]["width"].ToString());
-                    height = int.Parse(jObject[filterString][nFrameSeq]["height"].ToString());
+                    x = int.Parse(jObject[type][nFrameSeq]["x"][i].ToString());
+                    y = int.Parse(jObject[type][nFrameSeq]["y"][i].ToString());
+                    width = int.Parse(jObject[type][nFrameSeq]["width"].ToString());
+                    height = int.Parse(jObject[type][nFrameSeq]["height"].ToString());
                     ImageCompose(x, y, width, height, nIndex, pictureBox, nFilterIndex);
                 }
             }
             else
             {
                 int i = selectedSeq;
-                x = int.Parse(jObject[filterString][nFrameSeq]["x"][i].ToString());
-                y = int.Parse(jObject[filterString][nFrameSeq]["y"][i].ToString());
-                width = int.Parse(jObject[filterString][nFrameSeq]["width"].ToString());
-                height = int.Parse(jObject[filterString][nFrameSeq]["height"].ToString());
+                x = int.Parse(jObject[type][nFrameSeq]["x"][i].ToString());
+                y = int.Parse(jObject[type][nFrameSeq]["y"][i].ToString());
+                width = int.Parse(jObject[type][nFrameSeq]["width"].ToString());
+                height = int.Parse(jObject[type][nFrameSeq]["height"].ToString());
                 ImageCompose(x, y, width, height, nIndex, pictureBox, nFilterIndex);
             }
         }

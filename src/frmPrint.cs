@@ -584,16 +584,16 @@ namespace BraneVia
             // branch restarts it unless the form is leaving.
             timer.Stop();
 
-            int ok = PrinterCheck(0);
+            int status = PrinterCheck(0);
             // One tick is about one second, so 15 ticks give a minimum of roughly 15 seconds on
             // this screen.
             ++waitTime;
 
-            if (ok == 1)  // 프린트 중인 경우
+            if (status == 1)  // 프린트 중인 경우
             {
                 timer.Start();
             }
-            else if((ok == 0) && (waitTime >= 15))
+            else if((status == 0) && (waitTime >= 15))
             {
                 timer.Stop();
 
@@ -603,7 +603,7 @@ namespace BraneVia
             {
                 // Error and offline states, and ready before 15 ticks, all land here, get logged,
                 // and keep polling.
-                Utilities.writeLog(string.Format("오류: 프린터 상태체크 오류{0}", ok));
+                Utilities.writeLog(string.Format("오류: 프린터 상태체크 오류{0}", status));
                 timer.Start();
             }
         }

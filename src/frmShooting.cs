@@ -678,24 +678,24 @@ namespace BraneVia
             Mat matThresholded = new Mat();
             input.CopyTo(matThresholded);
 
-            for (int ch = 0; ch < matThresholded.Rows; ch++)
+            for (int i = 0; i < matThresholded.Rows; i++)
             {
                 for (int j = 0; j < matThresholded.Cols; j++)
                 {
                     // This assumes a four-channel image. A figure file without alpha would be read
                     // at the wrong stride.
-                    Vec4b imgvalue = matThresholded.At<Vec4b>(ch, j);
-                    byte tv = 0;
+                    Vec4b imgvalue = matThresholded.At<Vec4b>(i, j);
+                    byte gray = 0;
                     // A pixel becomes white where the figure is even partly transparent (alpha
                     // below 255) and black where it is opaque. Alpha is forced to 255, which gives
                     // a mask of opaque figure pixels once inverted.
-                    tv = (byte)((imgvalue.Item3 < 255) ? 255 : 0);
-                    imgvalue.Item0 = tv;
-                    imgvalue.Item1 = tv;
-                    imgvalue.Item2 = tv;
+                    gray = (byte)((imgvalue.Item3 < 255) ? 255 : 0);
+                    imgvalue.Item0 = gray;
+                    imgvalue.Item1 = gray;
+                    imgvalue.Item2 = gray;
                     imgvalue.Item3 = 255;
 
-                    matThresholded.Set<Vec4b>(ch, j, imgvalue);
+                    matThresholded.Set<Vec4b>(i, j, imgvalue);
                 }
             }
 
