@@ -84,7 +84,7 @@ namespace BraneVia
                 int nWaitCount = 0;
                 // Waits up to 10 × 100 ms (about 1 s) for a reply; if none comes, ActiveStatus
                 // stays -1.
-                while (Result_OK == false && nWaitCount++ < 10)
+                while (Result_OK == false && nWaitCount++ < CHECK_COUNT)
                 {
                     System.Threading.Thread.Sleep(100);
                 }
@@ -132,7 +132,7 @@ namespace BraneVia
             if (serial.SerialWrite(MakePacket(packet)))
             {
                 int nWaitCount = 0;
-                while (Result_OK == false && nWaitCount++ < 10)
+                while (Result_OK == false && nWaitCount++ < CHECK_COUNT)
                 {
                     System.Threading.Thread.Sleep(100);
                 }
@@ -153,7 +153,7 @@ namespace BraneVia
             if (serial.SerialWrite(MakePacket(packet)))
             {
                 int nWaitCount = 0;
-                while (Result_OK == false && nWaitCount++ < 10)
+                while (Result_OK == false && nWaitCount++ < CHECK_COUNT)
                 {
                     System.Threading.Thread.Sleep(100);
                 }
@@ -182,7 +182,7 @@ namespace BraneVia
             if (serial.SerialWrite(MakePacket(packet)))
             {
                 int nWaitCount = 0;
-                while (Result_OK == false && nWaitCount++ < 10)
+                while (Result_OK == false && nWaitCount++ < CHECK_COUNT)
                 {
                     System.Threading.Thread.Sleep(100);
                 }
@@ -203,7 +203,7 @@ namespace BraneVia
             if (serial.SerialWrite(MakePacket(packet)))
             {
                 int nWaitCount = 0;
-                while (Result_OK == false && nWaitCount++ < 10)
+                while (Result_OK == false && nWaitCount++ < CHECK_COUNT)
                 {
                     System.Threading.Thread.Sleep(100);
                 }
@@ -226,7 +226,7 @@ namespace BraneVia
             serial.SerialWrite(MakePacket(packet));
 
             int nWaitCount = 0;
-            while (Connection_OK == false && nWaitCount++ < 10)
+            while (Connection_OK == false && nWaitCount++ < CHECK_COUNT)
             {
                 System.Threading.Thread.Sleep(100);
             }

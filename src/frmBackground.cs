@@ -79,7 +79,7 @@ namespace BraneVia
 
             // Type 0 is BACK_CHARACTER. It is the only type that gathers files from every
             // subfolder. Other types read one folder named through BACK_DIR.
-            if ((ushort)nSelectedBackgroundType == 0)
+            if (nSelectedBackgroundType == frmMain.BACK_TYPE.BACK_CHARACTER)
             {
                 nCount = createCharacterFileList(parent.chPictureDirection);
             }
@@ -389,7 +389,7 @@ namespace BraneVia
 
             int nCount = 0;
 
-            if ((ushort)nSelectedBackgroundType == 0)
+            if (nSelectedBackgroundType == frmMain.BACK_TYPE.BACK_CHARACTER)
                 nCount = createCharacterFileList(parent.chPictureDirection);
             else
                 nCount = createFileList(parent.chPictureDirection, frmMain.BACK_TYPE.BACK_BASIC);
@@ -408,7 +408,7 @@ namespace BraneVia
         {
             parent.PlayClickSound();
 
-            if ((ushort)nSelectedBackgroundType == 0)
+            if (nSelectedBackgroundType == frmMain.BACK_TYPE.BACK_CHARACTER)
                 return;
 
             picReady.Visible = false;
@@ -422,7 +422,7 @@ namespace BraneVia
 
             int nCount = 0;
 
-            if ((ushort)nSelectedBackgroundType == 0)
+            if (nSelectedBackgroundType == frmMain.BACK_TYPE.BACK_CHARACTER)
                 nCount = createCharacterFileList(parent.chPictureDirection);
             else
                 nCount = createFileList(parent.chPictureDirection, frmMain.BACK_TYPE.BACK_CHARACTER);
@@ -448,7 +448,7 @@ namespace BraneVia
             picEvent.Image = Resources.events_s;
 
             int nCount = 0;
-            if ((ushort)nSelectedBackgroundType == 0)
+            if (nSelectedBackgroundType == frmMain.BACK_TYPE.BACK_CHARACTER)
                 nCount = createCharacterFileList(parent.chPictureDirection);
             else
                 nCount = createFileList(parent.chPictureDirection, frmMain.BACK_TYPE.BACK_EVENT);

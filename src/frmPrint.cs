@@ -322,18 +322,18 @@ namespace BraneVia
                         if (DnpPrinter.GetFreeBuffer(PortNum) >= 1)
                         {
                             // ok
-                            result = 0;
+                            result = P_CHK_OK;
                         }
                         else
                         {
                             // printing
-                            result = 1;
+                            result = P_CHK_BUSY;
                         }
                     }
                     else
                     {
                         // error
-                        result = 2;
+                        result = P_CHK_ERR;
                         // Records the counter at the moment of the error; count_ap is not read
                         // anywhere shown.
                         count_ap[prn] = done;
@@ -343,13 +343,13 @@ namespace BraneVia
                 else
                 {
                     // job count != 0 
-                    result = 1;
+                    result = P_CHK_BUSY;
                 }
             }
             else
             {
                 // OFFLINE
-                result = 3;
+                result = P_CHK_OFF;
             }
 
             return result;
@@ -589,11 +589,11 @@ namespace BraneVia
             // this screen.
             ++waitTime;
 
-            if (status == 1)  // 프린트 중인 경우
+            if (status == P_CHK_BUSY)  // 프린트 중인 경우
             {
                 timer.Start();
             }
-            else if((status == 0) && (waitTime >= 15))
+            else if((status == P_CHK_OK) && (waitTime >= 15))
             {
                 timer.Stop();
 
