@@ -18,8 +18,7 @@ namespace BraneVia
                     if (curType != eventType)
                     {
                         var model = (CameraModel)from;
-                        string str = "";
-                        str = model.AvailableShot.ToString();
+                        string str = model.AvailableShot.ToString();
 
                         UpdateProperty(str);
                     }

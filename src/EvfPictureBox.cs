@@ -54,7 +54,7 @@ namespace BraneVia
                     this.OnDrawImage(evfData);
                     // Every drawn frame requests focus info and the next frame, so live view keeps
                     // looping as long as frames arrive.
-                    id = (uint)EDSDK.PropID_FocusInfo;
+                    id = EDSDK.PropID_FocusInfo;
                     this._actionSource.FireEvent(ActionEvent.Command.GET_PROPERTY, (IntPtr)id);
                     this._actionSource.FireEvent(ActionEvent.Command.DOWNLOAD_EVF, IntPtr.Zero);
                     break;
@@ -177,7 +177,7 @@ namespace BraneVia
             byte[] buff = new byte[length];
             Marshal.Copy(ptr, buff, 0, (int)length);
 
-            Image img = (System.Drawing.Image)imgconv.ConvertFrom(buff);
+            Image img = (Image)imgconv.ConvertFrom(buff);
 
             // The Mat keeps the full, unmirrored frame; only the shown image is cropped and
             // flipped.

@@ -315,7 +315,7 @@ namespace BraneVia
                     {
                         // 단위관리
                         Result_OK = true;
-                        SortOfBill = (int)buffer[3];
+                        SortOfBill = buffer[3];
 
                         // The bill code times 1000 gives the amount; for example, code 5 gives 5000.
                         double Amount = SortOfBill * 1000;
@@ -330,7 +330,7 @@ namespace BraneVia
                         if (buffer[2] == (byte)'a')
                         {
                             // 동작상태
-                            ActiveStatus = (int)buffer[3];
+                            ActiveStatus = buffer[3];
                         }
                     }
                     else if (buffer[1] == (byte)'E' && buffer[2] == (byte)'S')

@@ -72,7 +72,7 @@ namespace BraneVia
         {
             parent = (frmMain)MdiParent;
             // 120 seconds matches the label's initial "02:00".
-            leaveSeconds = Convert.ToUInt16(120);
+            leaveSeconds = 120;
             nSelectedBackgroundType = frmMain.BACK_TYPE.BACK_CHARACTER;
 
             int nCount = 0;

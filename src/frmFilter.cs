@@ -437,7 +437,7 @@ namespace BraneVia
                     pixelValue.Item0 = byteColorCode; //Blue
                     pixelValue.Item1 = byteColorCode; //Green
                     pixelValue.Item2 = byteColorCode; //Red
-                    pixelValue.Item3 = (byte)255;
+                    pixelValue.Item3 = 255;
                     newImage.Set(i, j, pixelValue);
                 }
             }

@@ -196,7 +196,7 @@ namespace BraneVia
             // Frames flatter than 4:6 are fitted to a 1419-pixel width; others are fitted to a
             // 945-pixel height. For example, a 1200x600 frame gives a width of 1419 and a height
             // of 1419 * 600 / 1200 = 709.
-            if ((float)i_figureHeight / (float)i_figureWidth < (float)(4 / 6.0f))
+            if ((float)i_figureHeight / (float)i_figureWidth < 4 / 6.0f)
             {
                 evfPictureBox1.Width = 1419;
                 evfPictureBox1.Height = evfPictureBox1.Width * i_figureHeight / i_figureWidth;
@@ -225,7 +225,7 @@ namespace BraneVia
             // index 10, so starting at Length - nShootingTime - 1 shows the image for the
             // configured count. With nShootingTime = 3 the start is 11 - 3 - 1 = 7.
             int pos = Thumbnail_Count.Length - nShootingTime - 1;
-            picTimer.Image = (Image)Thumbnail_Count[pos];
+            picTimer.Image = Thumbnail_Count[pos];
             picTimer.Location = Thumbnail_Location[0];
             picTimer.Visible = true;
 
@@ -256,7 +256,7 @@ namespace BraneVia
             {
                 for (int nIdx = 0; nIdx < nShootingTime; nIdx++)
                 {
-                    picTimer.Image = (Image)Thumbnail_Count[nIdx];
+                    picTimer.Image = Thumbnail_Count[nIdx];
                     picTimer.Update();
                     Thread.Sleep(1000);
                 }
@@ -367,7 +367,7 @@ namespace BraneVia
             nPos = Thumbnail_Count.Length - nShootingTime - 1 + nPos;
             if (nPos < Thumbnail_Count.Length)
             {
-                picTimer.Image = (Image)Thumbnail_Count[nPos];
+                picTimer.Image = Thumbnail_Count[nPos];
             }
 
             // The shot fires on the tick after the counter reaches nShootingTime + 2. With
@@ -454,9 +454,6 @@ namespace BraneVia
             // download event that arrives before this point is counted as incomplete.
             bTakePictureEventCompleted = false;
             timerOfEventWait.Start();
-
-            uint nPictureIndex = (uint)pictureCounter + 1;
-            uint nTotalPictures = (uint)parent.ShootingCount;
         }
 
         private string FindPicture()
@@ -509,7 +506,7 @@ namespace BraneVia
                 {
                     picTimer.Invoke((MethodInvoker)delegate () {
                         int index = Thumbnail_Count.Length - nShootingTime - 1;
-                        picTimer.Image = (Image)Thumbnail_Count[index];
+                        picTimer.Image = Thumbnail_Count[index];
                         // The countdown image moves to the slot of the next picture and resets to
                         // the starting count.
                         picTimer.Location = Thumbnail_Location[nPictureIndex + 1];
@@ -518,7 +515,7 @@ namespace BraneVia
                 else
                 {
                     int index = Thumbnail_Count.Length - nShootingTime - 1;
-                    picTimer.Image = (Image)Thumbnail_Count[index];
+                    picTimer.Image = Thumbnail_Count[index];
                     picTimer.Location = Thumbnail_Location[nPictureIndex + 1];
                 }
 
@@ -685,11 +682,10 @@ namespace BraneVia
                     // This assumes a four-channel image. A figure file without alpha would be read
                     // at the wrong stride.
                     Vec4b imgvalue = matThresholded.At<Vec4b>(i, j);
-                    byte gray = 0;
                     // A pixel becomes white where the figure is even partly transparent (alpha
                     // below 255) and black where it is opaque. Alpha is forced to 255, which gives
                     // a mask of opaque figure pixels once inverted.
-                    gray = (byte)((imgvalue.Item3 < 255) ? 255 : 0);
+                    byte gray = (byte)((imgvalue.Item3 < 255) ? 255 : 0);
                     imgvalue.Item0 = gray;
                     imgvalue.Item1 = gray;
                     imgvalue.Item2 = gray;
